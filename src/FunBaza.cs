@@ -20,6 +20,8 @@ namespace Ixvanix
         public static long ExecuteInsertAutoIdLongInTrans(string par_komenda, string par_max, OleDbConnection par_polaczenie, OleDbTransaction par_transakcja) { throw new NotImplementedException(); }
         public static string ParametrOdczyt(string par_nazwa, string par_domyslna) { throw new NotImplementedException(); }
         public static Stream ParametrImageOdczyt(string par_nazwa) { throw new NotImplementedException(); }
+        public static bool ParametrZapisz(string par_nazwa, string par_wartosc) { throw new NotImplementedException(); }
+        public static bool ParametrImageZapisz(string par_nazwa, byte[] par_obraz) { throw new NotImplementedException(); }
         public static string DokNumerNowy(string par_modul, int par_rej_id, DateTime par_data, string par_symbol) { throw new NotImplementedException(); }
         public static string DokNumerNowyInTrans(string par_modul, int par_rej_id, long par_dok_id, DateTime par_data, string par_symbol, OleDbConnection par_polaczenie, OleDbTransaction par_transakcja) { throw new NotImplementedException(); }
         public static string DokNumerOstatni(string par_modul, string par_symbol, int par_rej_id, DateTime par_data) { throw new NotImplementedException(); }

@@ -164,6 +164,8 @@ namespace Ixvanix
         {
             if (Type.GetType("Mono.Runtime") != null)
             {
+                // ścieżka z "\" (np. Pomoc\plik.pdf) jak pod Windows: dla programu zewnętrznego "/"
+                par_plik = par_plik.Replace('\\', '/');
                 Process.Start(new ProcessStartInfo("xdg-open", "\"" + par_plik.Replace("\"", "\\\"") + "\"") { UseShellExecute = false });
             }
             else

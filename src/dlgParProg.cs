@@ -190,6 +190,7 @@ namespace Ixvanix
             this.butSprawdz.TabIndex = 57;
             this.butSprawdz.Text = "Aktualizuj teraz";
             this.butSprawdz.UseVisualStyleBackColor = true;
+            this.butSprawdz.Click += new System.EventHandler(this.butSprawdz_Click);
             // 
             // tblParametry
             // 
@@ -375,6 +376,15 @@ namespace Ixvanix
             FunReg.ProgKeySave("Okno start szerkosc", s_rozm_x);
             FunReg.ProgKeySave("Okno start wysokosc", s_rozm_y);
             FunReg.ProgKeySave("Okno programu", cmbOknoProgramu.Text);
+        }
+
+        private void butSprawdz_Click(object sender, EventArgs e)
+        {
+            // jak menu Narzędzia, Aktualizuj program
+            string aktver, aktdata;
+            if (FunUpdate.Jest(true, out aktver, out aktdata))
+                FunUpdate.Wykonaj(aktver, aktdata);
+            txtDataAkt.Text = ParProg.AktualizacjaData.ToShortDateString() + " " + ParProg.AktualizacjaData.ToShortTimeString();
         }
 
         private void labsepar_Click(object sender, EventArgs e)

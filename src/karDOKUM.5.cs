@@ -358,6 +358,54 @@ namespace Ixvanix
             FunSys.EMailOtworzNowy("pomoc@producent.example", "Pytanie, problem " + ver, body, new string[0]);
         }
 
+        private void mnuBazaZamknij_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        // pole tekstowe z fokusem dla poleceń menu Edycja; komórka tabeli przechodzi w edycję
+        private TextBoxBase EdycjaPole()
+        {
+            Control pole = ActiveControl;
+            while (pole is ContainerControl && ((ContainerControl)pole).ActiveControl != null)
+                pole = ((ContainerControl)pole).ActiveControl;
+            DataGridView grid = pole as DataGridView;
+            if (grid != null && grid.BeginEdit(true))
+                pole = grid.EditingControl;
+            return pole as TextBoxBase;
+        }
+
+        private void undoToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            EdycjaPole()?.Undo();
+        }
+
+        private void redoToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            // TextBox pamięta jeden krok: ponowne cofnięcie przywraca cofniętą zmianę
+            EdycjaPole()?.Undo();
+        }
+
+        private void cutToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            EdycjaPole()?.Cut();
+        }
+
+        private void copyToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            EdycjaPole()?.Copy();
+        }
+
+        private void pasteToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            EdycjaPole()?.Paste();
+        }
+
+        private void selectAllToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            EdycjaPole()?.SelectAll();
+        }
+
         private void kal_Leave(object sender, EventArgs e)
         {
             // klasyczny glitch, gdy zmieniłeś datę ale wychodzisz inną

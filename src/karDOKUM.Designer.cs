@@ -284,6 +284,7 @@ namespace Ixvanix
             this.mnuBazaZamknij.Name = "mnuBazaZamknij";
             this.mnuBazaZamknij.Size = new System.Drawing.Size(176, 22);
             this.mnuBazaZamknij.Text = "Zamknij";
+            this.mnuBazaZamknij.Click += new System.EventHandler(this.mnuBazaZamknij_Click);
             // 
             // mnuEdycja
             // 
@@ -307,6 +308,7 @@ namespace Ixvanix
             this.undoToolStripMenuItem.Name = "undoToolStripMenuItem";
             this.undoToolStripMenuItem.Size = new System.Drawing.Size(190, 22);
             this.undoToolStripMenuItem.Text = "&Cofnij";
+            this.undoToolStripMenuItem.Click += new System.EventHandler(this.undoToolStripMenuItem_Click);
             // 
             // redoToolStripMenuItem
             // 
@@ -315,6 +317,7 @@ namespace Ixvanix
             this.redoToolStripMenuItem.Name = "redoToolStripMenuItem";
             this.redoToolStripMenuItem.Size = new System.Drawing.Size(190, 22);
             this.redoToolStripMenuItem.Text = "&Przywróć";
+            this.redoToolStripMenuItem.Click += new System.EventHandler(this.redoToolStripMenuItem_Click);
             // 
             // toolStripSeparator6
             // 
@@ -328,6 +331,7 @@ namespace Ixvanix
             this.cutToolStripMenuItem.Name = "cutToolStripMenuItem";
             this.cutToolStripMenuItem.Size = new System.Drawing.Size(190, 22);
             this.cutToolStripMenuItem.Text = "Wytnij";
+            this.cutToolStripMenuItem.Click += new System.EventHandler(this.cutToolStripMenuItem_Click);
             // 
             // copyToolStripMenuItem
             // 
@@ -336,6 +340,7 @@ namespace Ixvanix
             this.copyToolStripMenuItem.Name = "copyToolStripMenuItem";
             this.copyToolStripMenuItem.Size = new System.Drawing.Size(190, 22);
             this.copyToolStripMenuItem.Text = "&Kopiuj";
+            this.copyToolStripMenuItem.Click += new System.EventHandler(this.copyToolStripMenuItem_Click);
             // 
             // pasteToolStripMenuItem
             // 
@@ -344,6 +349,7 @@ namespace Ixvanix
             this.pasteToolStripMenuItem.Name = "pasteToolStripMenuItem";
             this.pasteToolStripMenuItem.Size = new System.Drawing.Size(190, 22);
             this.pasteToolStripMenuItem.Text = "&Wklej";
+            this.pasteToolStripMenuItem.Click += new System.EventHandler(this.pasteToolStripMenuItem_Click);
             // 
             // toolStripSeparator7
             // 
@@ -356,6 +362,7 @@ namespace Ixvanix
             this.selectAllToolStripMenuItem.Name = "selectAllToolStripMenuItem";
             this.selectAllToolStripMenuItem.Size = new System.Drawing.Size(190, 22);
             this.selectAllToolStripMenuItem.Text = "Zaznacz wszystko";
+            this.selectAllToolStripMenuItem.Click += new System.EventHandler(this.selectAllToolStripMenuItem_Click);
             // 
             // mnuNarzedzia
             // 

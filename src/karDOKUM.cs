@@ -316,6 +316,7 @@ namespace Ixvanix {
 
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 			}
+			FunUpdate.SprawdzAuto();
 		}
 
 		/// <summary>
@@ -436,10 +437,9 @@ namespace Ixvanix {
 		/// </summary>
 		public void DokumentParOdswiez() {
 			var colVAT = (System.Windows.Forms.DataGridViewComboBoxColumn)gridPozycje.Columns["colPozStVAT"];
-			// Configured rates are a comma-separated list, and each entry is trimmed. This branch
-			// adds to the existing items without clearing them first, so calling it again can
-			// duplicate rates.
+			// Configured rates are a comma-separated list, and each entry is trimmed.
 			if (ParBaza.VATStawki.Length > 0) {
+				colVAT.Items.Clear();
 				string[] tablica = ParBaza.VATStawki.Split(',');
 				for (int i = 0; i < tablica.Length; i++) {
 					colVAT.Items.Add(tablica[i].Trim());
