@@ -1,0 +1,276 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Ixvanix.Tests
+{
+    /// <summary>
+    /// Helpers for the tools tests: the main window shown without its licence check, logging
+    /// stand-ins for xdg-open and the help viewer, answers to message boxes.
+    /// </summary>
+    static class Narzedzia
+    {
+        public static readonly string LogPoczty = Path.Combine(Srodowisko.Katalog, "xdg-open.log");
+        public static readonly string LogPomocy = Path.Combine(Srodowisko.Katalog, "pomoc.log");
+        public static readonly string LogInstalatora = Path.Combine(Srodowisko.Katalog, "aktualizacja.log");
+
+        static Narzedzia()
+        {
+            string bin = Path.Combine(Srodowisko.Katalog, "bin");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\nprintf '%s\\n' \"$@\" >> '" + LogPoczty + "'\n");
+            File.WriteAllText(Path.Combine(bin, "pomoc"), "#!/bin/sh\nprintf '%s\\n' \"$@\" >> '" + LogPomocy + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x '" + bin + "/xdg-open' '" + bin + "/pomoc'").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", Path.Combine(bin, "pomoc"));
+        }
+
+        // okno główne pokazane bez sprawdzenia licencji (Load wykonany, Shown odłączony)
+        public static karDOKUM Okno()
+        {
+            Srodowisko.Przygotuj();
+            karDOKUM okno = new karDOKUM();
+            MethodInfo shown = typeof(karDOKUM).GetMethod("karDOKUM_Shown", BindingFlags.Instance | BindingFlags.NonPublic);
+            typeof(Form).GetEvent("Shown").RemoveEventHandler(okno, Delegate.CreateDelegate(typeof(EventHandler), okno, shown));
+            okno.Show();
+            Application.DoEvents();
+            return okno;
+        }
+
+        // odpowiada na MessageBox otwarty w czasie par_dzialanie; zwraca "tytuł: treść"
+        public static string Komunikat(DialogResult par_odpowiedz, Action par_dzialanie)
+        {
+            string tekst = null;
+            System.Windows.Forms.Timer zegar = new System.Windows.Forms.Timer { Interval = 100 };
+            zegar.Tick += (s, e) =>
+            {
+                Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                if (okno != null)
+                {
+                    tekst = okno.Text + ": " + Srodowisko.Pole(okno, "msgbox_text");
+                    okno.DialogResult = par_odpowiedz;
+                }
+            };
+            zegar.Start();
+            try { par_dzialanie(); }
+            finally { zegar.Stop(); zegar.Dispose(); }
+            return tekst;
+        }
+
+        // zawartość pliku dziennika, gdy pojawi się w ciągu 5 s
+        public static string Czekaj(string par_plik)
+        {
+            for (int i = 0; i < 50 && !File.Exists(par_plik); i++) Thread.Sleep(100);
+            Thread.Sleep(200);
+            return File.Exists(par_plik) ? File.ReadAllText(par_plik) : "";
+        }
+
+        public static string Serwer()
+        {
+            string katalog = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(katalog, "stubs", "Aktualizacja"))) katalog = Path.GetDirectoryName(katalog.TrimEnd('/'));
+            return new Uri(Path.Combine(katalog, "stubs", "Aktualizacja")).AbsoluteUri;
+        }
+    }
+
+    public class NarzedziaTests
+    {
+        public NarzedziaTests()
+        {
+            Srodowisko.Przygotuj();
+            File.Delete(Narzedzia.LogPoczty);
+            File.Delete(Narzedzia.LogPomocy);
+            File.Delete(Narzedzia.LogInstalatora);
+        }
+
+        [Fact]
+        public void AktualizujTeraz_NowszaWersjaNaSerwerze_UruchamiaInstalatorIZapisujeDate()
+        {
+            FunReg.ProgKeySave("Aktualizacja adres", Narzedzia.Serwer());
+            FunReg.ProgKeySave("Aktualizacja data", "");
+            string pytanie = null;
+            using (karDOKUM okno = Narzedzia.Okno())
+            {
+                Srodowisko.Odpowiadaj<dlgParProg>(dlg =>
+                {
+                    pytanie = Narzedzia.Komunikat(DialogResult.Yes, () => ((Button)Srodowisko.Pole(dlg, "butSprawdz")).PerformClick());
+                    dlg.Close();
+                }, () => Srodowisko.Wywolaj(okno, "mnuNarzedziaParProg_Click", null, EventArgs.Empty));
+            }
+
+            Assert.Contains("nowsza wersja programu: 1.1.0 z dnia 2025-06-30", pytanie);
+            Assert.StartsWith("Instalator wersji 1.1.0 uruchomiony", Narzedzia.Czekaj(Narzedzia.LogInstalatora));
+            Assert.Equal(DateTime.Today, DateTime.Parse(FunReg.ProgKeyRead("Aktualizacja data", ""), System.Globalization.CultureInfo.InvariantCulture).Date);
+        }
+
+        [Fact]
+        public void Aktualizacja_TaSamaWersjaNaSerwerze_BrakNowszejBezInstalatora()
+        {
+            string serwer = Path.Combine(Srodowisko.Katalog, "serwer");
+            Directory.CreateDirectory(serwer);
+            File.WriteAllText(Path.Combine(serwer, "wersja.txt"), typeof(karDOKUM).Assembly.GetName().Version + "\n2024-01-01\ninstaluj.sh\n");
+            ParProg.AktualizacjaAdres = new Uri(serwer).AbsoluteUri;
+
+            string komunikat = Narzedzia.Komunikat(DialogResult.OK, () => Srodowisko.Wywolaj(new karDOKUM(), "mnuNarzedziaAktualizacje_Click", null, EventArgs.Empty));
+
+            Assert.Contains("Brak nowszej wersji programu", komunikat);
+            Thread.Sleep(500);
+            Assert.False(File.Exists(Narzedzia.LogInstalatora));
+        }
+
+        [Fact]
+        public void AktualizacjaAuto_UruchamiaSieTylkoPoUplywieDni()
+        {
+            FunReg.ProgKeySave("Aktualizacja adres", Narzedzia.Serwer());
+            FunReg.ProgKeySave("Aktualizacja auto", "1");
+            FunReg.ProgKeySave("Aktualizacja co dni", "30");
+            FunReg.ProgKeySave("Aktualizacja data", DateTime.Now.AddDays(-10).ToString("s"));
+            ParProg.OdczytUser();
+            FunUpdate.SprawdzAuto();
+            FunReg.ProgKeySave("Aktualizacja data", DateTime.Now.AddDays(-40).ToString("s"));
+            ParProg.OdczytUser();
+            FunUpdate.SprawdzAuto();
+            FunReg.ProgKeySave("Aktualizacja auto", "0");
+
+            Assert.Single(Narzedzia.Czekaj(Narzedzia.LogInstalatora).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
+            Assert.Equal(DateTime.Today, ParProg.AktualizacjaData.Date);
+        }
+
+        [Fact]
+        public void Pytanie_OtwieraPocztePrzezLinkMailto()
+        {
+            Srodowisko.Wywolaj(new karDOKUM(), "menuPomocPytanie_Click", null, EventArgs.Empty);
+
+            string link = Narzedzia.Czekaj(Narzedzia.LogPoczty);
+            Assert.StartsWith("mailto:pomoc@producent.example?subject=Pytanie%2C%20problem%20", link);
+            Assert.Contains("&body=%0A%0A%0A%0A%0ADane%20licencji", link);
+        }
+
+        [Fact]
+        public void OknoBledu_Wyslij_OtwieraPocztePrzezLinkMailto()
+        {
+            Exception blad;
+            try { throw new InvalidOperationException("Awaria testowa"); }
+            catch (Exception ex) { blad = ex; }
+            Srodowisko.Odpowiadaj<frmError>(okno =>
+            {
+                ((Button)Srodowisko.Pole(okno, "butWyslij")).PerformClick();
+                okno.Close();
+            }, () => FunSys.ErrorHandler(blad, "Opis testowy", "SELECT 1"));
+
+            string link = Narzedzia.Czekaj(Narzedzia.LogPoczty);
+            Assert.StartsWith("mailto:bledy@vendor.example?subject=B%C5%82%C4%85d%20programu%20", link);
+            Assert.Contains("&body=Opis%20testowy%0D%0AAwaria%20testowa%0D%0A", link);
+            Assert.Contains("SELECT%201", link);
+        }
+
+        [Fact]
+        public void Pomoc_PlikiSa_OtwieraSpisWPrzegladarceIPodrecznikPrzezXdgOpen()
+        {
+            string katalog = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Pomoc");
+            Directory.CreateDirectory(katalog);
+            File.WriteAllText(Path.Combine(katalog, ParProg.PlikHelp), "chm");
+            File.WriteAllText(Path.Combine(katalog, ParProg.PlikPodrecznik), "pdf");
+            try
+            {
+                using (karDOKUM okno = Narzedzia.Okno())
+                {
+                    Srodowisko.Wywolaj(okno, "menuPomocSpis_Click", null, EventArgs.Empty);
+                    Srodowisko.Wywolaj(okno, "menuPomocPodrecznik_Click", null, EventArgs.Empty);
+                }
+                Assert.Equal(Path.Combine(katalog, ParProg.PlikHelp), Narzedzia.Czekaj(Narzedzia.LogPomocy).Trim());
+                Assert.Equal(Path.Combine(katalog, ParProg.PlikPodrecznik), Narzedzia.Czekaj(Narzedzia.LogPoczty).Trim());
+            }
+            finally
+            {
+                File.Delete(Path.Combine(katalog, ParProg.PlikHelp));
+                File.Delete(Path.Combine(katalog, ParProg.PlikPodrecznik));
+                if (!Directory.EnumerateFileSystemEntries(katalog).Any()) Directory.Delete(katalog);
+            }
+        }
+
+        [Fact]
+        public void Pomoc_BrakPlikow_PokazujeKomunikatyBledu()
+        {
+            karDOKUM okno = new karDOKUM();
+            string spis = Narzedzia.Komunikat(DialogResult.OK, () => Srodowisko.Wywolaj(okno, "menuPomocSpis_Click", null, EventArgs.Empty));
+            string podrecznik = Narzedzia.Komunikat(DialogResult.OK, () => Srodowisko.Wywolaj(okno, "menuPomocPodrecznik_Click", null, EventArgs.Empty));
+
+            Assert.StartsWith("Błąd dostępu do pliku pomocy: Brak pliku lub dostępu do pliku pomocy: ", spis);
+            Assert.StartsWith("Błąd dostępu do pliku podręcznika: Brak pliku lub dostępu do pliku podręcznika: ", podrecznik);
+            Assert.False(File.Exists(Narzedzia.LogPomocy));
+        }
+
+        [Fact]
+        public void OProgramie_PokazujeWersjeLicencjeIBaze()
+        {
+            ParBaza.BazaNazwa = "dokumenty.sdf";
+            string tekst = null;
+            using (karDOKUM okno = Narzedzia.Okno())
+            {
+                Srodowisko.Odpowiadaj<frmAbout>(f =>
+                {
+                    tekst = ((Label)Srodowisko.Pole(f, "labProgram")).Text + "\n" + ((TextBox)Srodowisko.Pole(f, "txtOpis")).Text;
+                    f.Close();
+                }, () => ((ToolStripMenuItem)Srodowisko.Pole(okno, "menuPomocProgram")).PerformClick());
+            }
+
+            Assert.StartsWith("Ixvanix " + typeof(karDOKUM).Assembly.GetName().Version.ToString(3), tekst);
+            Assert.Contains("Wersja programu: " + ParProg.ProgramWersja, tekst);
+            Assert.Contains("Rodzaj: " + ParProg.LicencjaRodzaj, tekst);
+            Assert.Contains("Nazwa: dokumenty.sdf", tekst);
+        }
+
+        [Fact]
+        public void BazaZamknij_ZamykaOkno()
+        {
+            karDOKUM okno = Narzedzia.Okno();
+            ((ToolStripMenuItem)Srodowisko.Pole(okno, "mnuBazaZamknij")).PerformClick();
+            Application.DoEvents();
+
+            Assert.True(okno.IsDisposed);
+        }
+
+        [Fact]
+        public void EdycjaKopiujWklej_PrzenosiTekstMiedzyPolami()
+        {
+            using (karDOKUM okno = Narzedzia.Okno())
+            {
+                ((SplitContainer)Srodowisko.Pole(okno, "splitKar")).Panel2Collapsed = false;
+                TextBox podstawa = (TextBox)Srodowisko.Pole(okno, "txtpodstawa");
+                TextBox przeznaczenie = (TextBox)Srodowisko.Pole(okno, "txtprzeznaczenie");
+                podstawa.Text = "Zamówienie 12/2024";
+                podstawa.Focus();
+                ((ToolStripMenuItem)Srodowisko.Pole(okno, "selectAllToolStripMenuItem")).PerformClick();
+                ((ToolStripMenuItem)Srodowisko.Pole(okno, "copyToolStripMenuItem")).PerformClick();
+                przeznaczenie.Focus();
+                ((ToolStripMenuItem)Srodowisko.Pole(okno, "pasteToolStripMenuItem")).PerformClick();
+
+                Assert.Equal("Zamówienie 12/2024", przeznaczenie.Text);
+            }
+        }
+
+        [Fact]
+        public void ParametryProgramu_LiniaStatusu_OknoJaUkrywa()
+        {
+            FunReg.ProgSubKeySave("Widok", "Linia statusu", "1");
+            using (karDOKUM okno = Narzedzia.Okno())
+            {
+                StatusStrip status = (StatusStrip)Srodowisko.Pole(okno, "statMenu");
+                Assert.True(status.Visible);
+                Srodowisko.Odpowiadaj<dlgParProg>(dlg =>
+                {
+                    ((CheckBox)Srodowisko.Pole(dlg, "cbLiniaStatus")).Checked = false;
+                    ((Button)Srodowisko.Pole(dlg, "butOk")).PerformClick();
+                }, () => ((ToolStripMenuItem)Srodowisko.Pole(okno, "mnuNarzParProg")).PerformClick());
+
+                Assert.False(status.Visible);
+                Assert.Equal("0", FunReg.ProgSubKeyRead("Widok", "Linia statusu", ""));
+            }
+        }
+    }
+}
