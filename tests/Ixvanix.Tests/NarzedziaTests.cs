@@ -61,6 +61,25 @@ namespace Ixvanix.Tests
             return tekst;
         }
 
+        // wybiera par_plik w oknie otwierania pliku (pod Mono formularz CommonDialog.DialogForm)
+        public static void OknoPliku(string par_plik, Action par_dzialanie)
+        {
+            System.Windows.Forms.Timer zegar = new System.Windows.Forms.Timer { Interval = 100 };
+            zegar.Tick += (s, e) =>
+            {
+                Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                if (okno != null)
+                {
+                    zegar.Stop();
+                    okno.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = par_plik;
+                    okno.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                }
+            };
+            zegar.Start();
+            try { par_dzialanie(); }
+            finally { zegar.Stop(); zegar.Dispose(); }
+        }
+
         // zawartość pliku dziennika, gdy pojawi się w ciągu 5 s
         public static string Czekaj(string par_plik)
         {
