@@ -1,8 +1,27 @@
-// Stand-in for SMO's server browse (Microsoft.SqlServer.Management.Smo); waits for the database issue.
+// Stand-in for SMO's server browse (Microsoft.SqlServer.Management.Smo): lists the replacement
+// database server (MariaDB) when it answers on this machine; nothing is sent to another address.
+using System.Data;
+using System.Net.Sockets;
+
 namespace Microsoft.SqlServer.Management.Smo
 {
     public static class SmoApplication
     {
-        public static System.Data.DataTable EnumAvailableSqlServers() { throw new System.NotImplementedException(); }
+        public const int PortMariaDb = 3306;
+
+        public static DataTable EnumAvailableSqlServers()
+        {
+            DataTable lista = new DataTable();
+            lista.Columns.Add("Name", typeof(string));
+            using (TcpClient klient = new TcpClient())
+            {
+                try
+                {
+                    if (klient.ConnectAsync("127.0.0.1", PortMariaDb).Wait(1000) && klient.Connected) lista.Rows.Add("127.0.0.1");
+                }
+                catch (System.Exception) { }
+            }
+            return lista;
+        }
     }
 }
