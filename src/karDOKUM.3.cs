@@ -481,14 +481,14 @@ namespace Ixvanix
             if (tblDok.Tag.ToString() == "nowy")
             {
                 komenda_tekst = "INSERT INTO mag_dokumenty " +
-                    "(dok_id, rej_id, symbol, nazwa, numer, data, podstawa, przeznaczenie, uwagi, wystawil, zatwierdzil, kon_nazwa, kon_nip, kon_adres, kon_kraj, kon_kontakt, ceny, razem, transport) " +
-                    "VALUES (@nowe_id, @rej_id, '@symbol', '@nazwa', '@numer', '@data', '@podstawa', '@przeznaczenie', '@uwagi', '@wystawil', '@zatwierdzil', '@kon_nazwa', '@kon_nip', '@kon_adres', '@kon_kraj', '@kon_kontakt', '@ceny', @razem, '@transport') ";
+                    "(dok_id, rej_id, symbol, nazwa, numer, data, podstawa, przeznaczenie, uwagi, notatki, wystawil, zatwierdzil, kon_nazwa, kon_nip, kon_adres, kon_kraj, kon_kontakt, ceny, razem, transport) " +
+                    "VALUES (@nowe_id, @rej_id, '@symbol', '@nazwa', '@numer', '@data', '@podstawa', '@przeznaczenie', '@uwagi', '@notatki', '@wystawil', '@zatwierdzil', '@kon_nazwa', '@kon_nip', '@kon_adres', '@kon_kraj', '@kon_kontakt', '@ceny', @razem, '@transport') ";
             }
             else
             {
                 komenda_tekst = "UPDATE mag_dokumenty " +
                     "SET symbol = '@symbol', nazwa = '@nazwa', numer = '@numer', data = '@data', przeznaczenie = '@przeznaczenie', podstawa = '@podstawa', ceny = '@ceny', razem = @razem, " +
-                    "uwagi = '@uwagi', kon_nip = '@kon_nip', kon_nazwa = '@kon_nazwa', kon_adres = '@kon_adres', kon_kontakt = '@kon_kontakt', transport = '@transport', " +
+                    "uwagi = '@uwagi', notatki = '@notatki', kon_nip = '@kon_nip', kon_nazwa = '@kon_nazwa', kon_adres = '@kon_adres', kon_kontakt = '@kon_kontakt', transport = '@transport', " +
                     "wystawil = '@wystawil', zatwierdzil = '@zatwierdzil' WHERE dok_id = " + "" + ParDok.dok_id;
             }
 

@@ -103,6 +103,11 @@ namespace Ixvanix
             }
             OdswiezSlownik(gridKon, cmbfiltrkon, txtfiltrkon.Text, ParDok.symbol);
         }
+        private void cmbznak_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        {
+            // operator filtru: pierwszy znak pozycji, "=" albo "~"
+            cmbznak.Text = e.ClickedItem.Text.Substring(0, 1);
+        }
         private void txtfiltr_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter)

@@ -104,21 +104,19 @@ namespace Ixvanix
                     Thread.Sleep(100);
                     int nr = gridKon.SelectedRows[0].Index;
                     string nip = gridKon.Rows[nr].Cells["kon_nip"].Value.ToString();
-                    string osoba = gridKon.Rows[nr].Cells["kon_osoba"].Value.ToString();
+                    string kontakt = gridKon.Rows[nr].Cells["kon_kontakt"].Value.ToString();
                     string nazwa = gridKon.Rows[nr].Cells["kon_nazwa"].Value.ToString();
-                    string kod2 = gridKon.Rows[nr].Cells["kon_kodpocz"].Value.ToString();
-                    string miasto = gridKon.Rows[nr].Cells["kon_miasto"].Value.ToString();
+                    string kraj = gridKon.Rows[nr].Cells["kon_kraj"].Value.ToString();
                     string adres = gridKon.Rows[nr].Cells["kon_adres"].Value.ToString();
-                    // The contractor is matched on all six text columns rather than on a key, so
-                    // every document row carrying identical contractor data is hidden at once, not
-                    // only the selected one. Each value has its single quotes doubled so that an
-                    // apostrophe in a name stays inside the quoted literal.
-                    string dane = "UPDATE mag_dokumenty SET kon_ukryj = 1 WHERE kon_nip = '@kon_nip' And kon_osoba = '@kon_osoba' And kon_nazwa = '@kon_nazwa' And kon_kodpocz = '@kon_kodpocz' And kon_miasto = '@kon_miasto' And kon_adres = '@kon_adres' ";
+                    // The contractor is matched on the five text columns that the list shows
+                    // rather than on a key, so every document row carrying identical contractor
+                    // data is hidden at once, not only the selected one. Each value has its single
+                    // quotes doubled so that an apostrophe in a name stays inside the quoted literal.
+                    string dane = "UPDATE mag_dokumenty SET kon_ukryj = 1 WHERE kon_nip = '@kon_nip' And kon_kontakt = '@kon_kontakt' And kon_nazwa = '@kon_nazwa' And kon_kraj = '@kon_kraj' And kon_adres = '@kon_adres' ";
                     dane = dane.Replace("@kon_nip", nip.Replace("'", "''"));
-                    dane = dane.Replace("@kon_osoba", osoba.Replace("'", "''"));
+                    dane = dane.Replace("@kon_kontakt", kontakt.Replace("'", "''"));
                     dane = dane.Replace("@kon_nazwa", nazwa.Replace("'", "''"));
-                    dane = dane.Replace("@kon_kodpocz", kod2.Replace("'", "''"));
-                    dane = dane.Replace("@kon_miasto", miasto.Replace("'", "''"));
+                    dane = dane.Replace("@kon_kraj", kraj.Replace("'", "''"));
                     dane = dane.Replace("@kon_adres", adres.Replace("'", "''"));
                     FunBaza.ExecuteNonQuery(dane);
                     SlownikOdswiez("kontrahenci", "odswiez", ParDok.symbol);

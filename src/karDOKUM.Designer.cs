@@ -538,6 +538,7 @@ namespace Ixvanix
             this.cmbznak.Size = new System.Drawing.Size(21, 21);
             this.cmbznak.Text = "~";
             this.cmbznak.ToolTipText = "Rodzaj porównania";
+            this.cmbznak.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.cmbznak_DropDownItemClicked);
             // 
             // zmbznakrowna
             // 
