@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -30,10 +31,30 @@ namespace Ixvanix.Tests
         /// </summary>
         public static void Odpowiadaj<T>(Action<T> par_akcja, Action par_dzialanie) where T : Form
         {
+            Obsluz(f => f is T, f => par_akcja((T)f), par_dzialanie);
+        }
+
+        /// <summary>
+        /// Answers each message box opened while par_dzialanie runs with par_odpowiedz and gives
+        /// back their texts.
+        /// </summary>
+        public static List<string> Komunikaty(DialogResult par_odpowiedz, Action par_dzialanie)
+        {
+            List<string> teksty = new List<string>();
+            Obsluz(f => f.GetType().Name == "MessageBoxForm", f =>
+            {
+                teksty.Add((string)Pole(f, "msgbox_text"));
+                f.DialogResult = par_odpowiedz;
+            }, par_dzialanie);
+            return teksty;
+        }
+
+        static void Obsluz(Func<Form, bool> par_czy, Action<Form> par_akcja, Action par_dzialanie)
+        {
             Timer zegar = new Timer { Interval = 100 };
             zegar.Tick += (s, e) =>
             {
-                T okno = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
+                Form okno = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && par_czy(f));
                 if (okno != null)
                 {
                     zegar.Stop();
