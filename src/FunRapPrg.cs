@@ -1128,9 +1128,9 @@ namespace Ixvanix
                 // -----------------------------
                 // stopka sq dokumantu
                 //------------------------------
-                if (ParBaza.StartStopka[symdok].Length > 0)
+                if (ParBaza.StartStopka[symdok.Substring(0, 2)].Length > 0)
                 {
-                    dalej = FunRapSys.DrukujText("Normal", 0, 100, 0, ParBaza.StartStopka[symdok], e, gfx, dalej, lp++);
+                    dalej = FunRapSys.DrukujText("Normal", 0, 100, 0, ParBaza.StartStopka[symdok.Substring(0, 2)], e, gfx, dalej, lp++);
                 }
 
 
