@@ -611,7 +611,7 @@ namespace Ixvanix
         // identyfikatorów zaznaczonych wierszy.
         private OleDbDataReader Czytnik(string par_komenda)
         {
-            OleDbCommand komenda = new OleDbCommand();
+            OleDbCommand komenda = new OleDbCommand(par_komenda, new OleDbConnection(ParBaza.BazaConStr));
             foreach (DataGridViewRow wiersz in gridParametry.Rows)
             {
                 string nazwa = Convert.ToString(wiersz.Cells[0].Value);
@@ -629,7 +629,6 @@ namespace Ixvanix
                 }
             }
             komenda.CommandText = par_komenda;
-            komenda.Connection = new OleDbConnection(ParBaza.BazaConStr);
             komenda.Connection.Open();
             return komenda.ExecuteReader(CommandBehavior.CloseConnection);
         }
