@@ -16,8 +16,12 @@ namespace Ixvanix
     /// </summary>
     class FunBaza
     {
-        public const string DostawcaSdf = "Microsoft.SQLSERVER.CE.OLEDB.4.0";
-        public const string DostawcaSql = "SQLOLEDB";
+        private const string DostawcaSdf = "Microsoft.SQLSERVER.CE.OLEDB.4.0";
+        private const string DostawcaSql = "SQLOLEDB";
+        // DB_SEC_E_AUTH_FAILED: serwer odrzucił login lub hasło
+        private const int BladLogowania = unchecked((int)0x80040E4D);
+        // część szablonu numeru: Numer, Miesiąc, Rok z szerokością w nawiasie
+        private const string CzescSzablonu = @"^(Numer|Miesiąc|Rok)(?:\[(\d+)\])?$";
 
         // tabele nowej bazy
         private static readonly string[] Schemat = {
@@ -79,7 +83,7 @@ namespace Ixvanix
                     }
                 }
             }
-            catch (OleDbException ex) when (ex.ErrorCode == OleDbConnection.BladLogowania)
+            catch (OleDbException ex) when (ex.ErrorCode == BladLogowania)
             {
                 bl = "haslo";
                 if (par_komunikat)
@@ -309,9 +313,9 @@ namespace Ixvanix
             OleDbCommand komenda = new OleDbCommand("SELECT numer FROM " + par_modul + "_dokumenty WHERE rej_id = ? AND dok_id <> ?", par_polaczenie, par_transakcja);
             komenda.Parameters.Add(new OleDbParameter("?", par_rej_id));
             komenda.Parameters.Add(new OleDbParameter("?", par_dok_id));
-            DateTime od = new DateTime(par_data.Year, ParBaza.NumerZerowanie == "Miesiąc" ? par_data.Month : 1, 1);
             if (ParBaza.NumerZerowanie == "Miesiąc" || ParBaza.NumerZerowanie == "Rok")
             {
+                DateTime od = new DateTime(par_data.Year, ParBaza.NumerZerowanie == "Miesiąc" ? par_data.Month : 1, 1);
                 komenda.CommandText += " AND data >= ? AND data < ?";
                 komenda.Parameters.Add(new OleDbParameter("?", od));
                 komenda.Parameters.Add(new OleDbParameter("?", ParBaza.NumerZerowanie == "Miesiąc" ? od.AddMonths(1) : od.AddYears(1)));
@@ -321,9 +325,13 @@ namespace Ixvanix
                 komenda.CommandText += " AND symbol = ?";
                 komenda.Parameters.Add(new OleDbParameter("?", par_symbol ?? ""));
             }
-            // wzór numeru z szablonu: licznik w grupie, pozostałe części dowolne cyfry lub tekst stały
+            // wzór numeru z szablonu: licznik w grupie, miesiąc i rok cyframi, reszta stałym tekstem
             string wzor = "^" + string.Join(Regex.Escape(ParBaza.NumerSeparator), ParBaza.NumerSzablon.Split('/').Select(czesc =>
-                Regex.IsMatch(czesc, @"^Numer(\[\d+\])?$") ? @"(\d+)" : Regex.IsMatch(czesc, @"^(Miesiąc|Rok)(\[\d+\])?$") ? @"\d+" : Regex.Escape(czesc))) + "$";
+            {
+                Match m = Regex.Match(czesc, CzescSzablonu);
+                if (!m.Success) return Regex.Escape(czesc);
+                return m.Groups[1].Value == "Numer" ? @"(\d+)" : m.Groups[2].Success ? @"\d{" + m.Groups[2].Value + ",}" : @"\d+";
+            })) + "$";
             long licznik = 0;
             par_ostatni = "";
             using (OleDbDataReader rd = komenda.ExecuteReader())
@@ -346,7 +354,7 @@ namespace Ixvanix
         {
             return string.Join(ParBaza.NumerSeparator, ParBaza.NumerSzablon.Split('/').Select(czesc =>
             {
-                Match m = Regex.Match(czesc, @"^(Numer|Miesiąc|Rok)(?:\[(\d+)\])?$");
+                Match m = Regex.Match(czesc, CzescSzablonu);
                 if (!m.Success) return czesc;
                 int szer = m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : 0;
                 string wartosc = m.Groups[1].Value == "Numer" ? par_licznik.ToString() : m.Groups[1].Value == "Miesiąc" ? par_data.Month.ToString() : par_data.Year.ToString();

@@ -80,8 +80,6 @@ namespace System.Data.OleDb
         readonly List<OleDbParameter> lista = new List<OleDbParameter>();
 
         public OleDbParameter Add(OleDbParameter value) { lista.Add(value); return value; }
-        public OleDbParameter AddWithValue(string parameterName, object value) { return Add(new OleDbParameter(parameterName, value)); }
-        public new OleDbParameter this[int index] { get { return lista[index]; } set { lista[index] = value; } }
 
         public override int Count { get { return lista.Count; } }
         public override object SyncRoot { get { return ((ICollection)lista).SyncRoot; } }

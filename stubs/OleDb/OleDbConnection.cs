@@ -12,7 +12,7 @@ namespace System.Data.OleDb
     public sealed class OleDbConnection : DbConnection
     {
         // DB_SEC_E_AUTH_FAILED: serwer odrzucił login lub hasło
-        public const int BladLogowania = unchecked((int)0x80040E4D);
+        const int BladLogowania = unchecked((int)0x80040E4D);
         static readonly HashSet<string> BazyZFunkcjami = new HashSet<string>();
 
         string constr = "";
@@ -64,10 +64,7 @@ namespace System.Data.OleDb
             }
             // || skleja teksty (REPLICATE(...) + numer); funkcje T-SQL raz na bazę
             List<string> komendy = new List<string> { "SET SESSION sql_mode = CONCAT(@@SESSION.sql_mode, ',PIPES_AS_CONCAT')" };
-            lock (BazyZFunkcjami)
-            {
-                if (m.Database.Length > 0 && BazyZFunkcjami.Add(m.Server + ":" + m.Port + "/" + m.Database)) komendy.AddRange(TSql.FunkcjeMariaDb);
-            }
+            if (m.Database.Length > 0 && BazyZFunkcjami.Add(m.Server + ":" + m.Port + "/" + m.Database)) komendy.AddRange(TSql.FunkcjeMariaDb);
             foreach (string komenda in komendy)
             {
                 using (DbCommand k = wew.CreateCommand()) { k.CommandText = komenda; k.ExecuteNonQuery(); }
@@ -83,8 +80,7 @@ namespace System.Data.OleDb
             return new OleDbTransaction(this, isolationLevel == IsolationLevel.Unspecified ? wew.BeginTransaction() : wew.BeginTransaction(isolationLevel));
         }
 
-        public new OleDbCommand CreateCommand() { return new OleDbCommand("", this); }
-        protected override DbCommand CreateDbCommand() { return CreateCommand(); }
+        protected override DbCommand CreateDbCommand() { return new OleDbCommand("", this); }
 
         protected override void Dispose(bool disposing)
         {

@@ -7,7 +7,7 @@ namespace Microsoft.SqlServer.Management.Smo
 {
     public static class SmoApplication
     {
-        public const int PortMariaDb = 3306;
+        const int PortMariaDb = 3306;
 
         public static DataTable EnumAvailableSqlServers()
         {
