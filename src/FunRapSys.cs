@@ -64,19 +64,28 @@ namespace Ixvanix
         public static void ParamertDodaj(DataGridView grid, string par_maska, string par_nazwa, string par_opis, string par_rodzaj, string par_opcje, string par_domyslna, string par_wartosc, string par_dane)
         {
             string wartosc = par_wartosc.Length > 0 ? par_wartosc : par_domyslna.Length > 0 ? par_domyslna : par_opcje.Split(';')[0];
-            int nr = grid.Rows.Add(par_nazwa, par_opis, wartosc, par_rodzaj, par_dane);
+            DataGridViewCell komorka;
             if (par_rodzaj == "Lista" | par_rodzaj == "Tak/Nie")
             {
                 DataGridViewComboBoxCell lista = new DataGridViewComboBoxCell();
                 lista.Items.AddRange(par_rodzaj == "Lista" ? par_opcje.Split(';') : new string[] { "Tak", "Nie" });
-                lista.Value = wartosc;
-                grid.Rows[nr].Cells[2] = lista;
+                komorka = lista;
             }
-            else if (par_rodzaj.IndexOf('[') > 0)
+            else
             {
-                // Tekst[n]: najwyżej n znaków
-                ((DataGridViewTextBoxCell)grid.Rows[nr].Cells[2]).MaxInputLength = Convert.ToInt32(par_rodzaj.Substring(par_rodzaj.IndexOf('[') + 1).TrimEnd(']'));
+                DataGridViewTextBoxCell tekst = new DataGridViewTextBoxCell();
+                if (par_rodzaj.IndexOf('[') > 0)
+                {
+                    // Tekst[n]: najwyżej n znaków
+                    tekst.MaxInputLength = Convert.ToInt32(par_rodzaj.Substring(par_rodzaj.IndexOf('[') + 1).TrimEnd(']'));
+                }
+                komorka = tekst;
             }
+            komorka.Value = wartosc;
+            DataGridViewRow wiersz = new DataGridViewRow();
+            wiersz.Cells.AddRange(new DataGridViewTextBoxCell { Value = par_nazwa }, new DataGridViewTextBoxCell { Value = par_opis }, komorka,
+                new DataGridViewTextBoxCell { Value = par_rodzaj }, new DataGridViewTextBoxCell { Value = par_dane });
+            grid.Rows.Add(wiersz);
         }
 
         // wartość parametru; "" gdy szablon go nie ma
@@ -387,7 +396,7 @@ namespace Ixvanix
                 for (int i = 0; i < pola.Length; i++)
                 {
                     string tekst = pola[i].StartsWith("#") ? FunRapPrg.WyliczPole(pola[i], rd) : Wartosc(rd, pola[i], rodzaje[i]);
-                    if (par_suma & k == 0 & tekst.Length == 0)
+                    if (par_suma & k == 0 & i == 0 & tekst.Length == 0)
                     {
                         tekst = "Razem";
                     }

@@ -51,6 +51,32 @@ namespace Ixvanix.Tests
         }
 
         [Fact]
+        public void Lista_ZaznaczoneWiersze_TylkoOneISumaZNich()
+        {
+            BazaTestowa.NowaSdf();
+            for (int i = 1; i <= 5; i++)
+            {
+                Dokument(i, 1, "RW", i + "/03/2024", "Wydział " + i, i * 100m, "");
+            }
+            karDOKUM okno = OknoTestowe.Otworz();
+            DataGridView lista = (DataGridView)Srodowisko.Pole(okno, "gridKar");
+            lista.ClearSelection();
+            lista.Rows.Cast<DataGridViewRow>().First(w => (long)w.Cells["dok_id"].Value == 2).Selected = true;
+            lista.Rows.Cast<DataGridViewRow>().First(w => (long)w.Cells["dok_id"].Value == 4).Selected = true;
+            string plik = Path.Combine(Srodowisko.Katalog, "zaznaczone.pdf");
+            Drukuj(okno, "Kartoteka2", dlg => Srodowisko.Wywolaj(dlg, "DrukujPdf", plik), "@dok_id", "Zaznaczone wiersze");
+            okno.Close();
+
+            string tekst = string.Join("", Strony(plik));
+            Assert.Contains("Wydział 2", tekst);
+            Assert.Contains("Wydział 4", tekst);
+            Assert.DoesNotContain("Wydział 1", tekst);
+            Assert.DoesNotContain("Wydział 3", tekst);
+            Assert.DoesNotContain("Wydział 5", tekst);
+            Assert.Contains(600m.ToString("N2"), tekst);
+        }
+
+        [Fact]
         public void Dokument_OryginalIKopia_ZPozycjamiINotatkami()
         {
             BazaTestowa.NowaSdf();
