@@ -166,6 +166,7 @@ namespace Ixvanix
                 {
                     Styl s = StylDaj(styl);
                     List<string> linie = Linie(tekst, obszar.Width - logo_szer - MARG, s, e, gfx);
+                    Tlo(s.tlo, obszar.Left, y, obszar.Width - logo_szer - MARG, linie.Count * Wys(s), e, gfx);
                     Tekst(linie, s, 0, obszar.Left, obszar.Width - logo_szer - MARG, y, e, gfx);
                     y += linie.Count * Wys(s);
                     styl = "Naglowek";
@@ -188,6 +189,7 @@ namespace Ixvanix
             Styl s = StylDaj("Stopka");
             float y = obszar.Bottom - Wys(s);
             Linia(ParBaza.RaportLinStopkaSize, ParBaza.RaportLinStopkaColor, ParBaza.RaportLinStopkaType, obszar.Left, y - MARG, obszar.Right, y - MARG, e, gfx);
+            Tlo(s.tlo, obszar.Left, y, obszar.Width, Wys(s), e, gfx);
             Tekst(new List<string> { lewa.Trim() }, s, 0, obszar.Left, obszar.Width, y, e, gfx);
             Tekst(new List<string> { prawa.Trim() }, s, 1, obszar.Left, obszar.Width, y, e, gfx);
             dol = (int)(y - 3 * MARG);
