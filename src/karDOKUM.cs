@@ -342,7 +342,6 @@ namespace Ixvanix {
 					gridKar.Columns[i].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Programmatic;
 				}
 				gridKar.Columns["dok_id"].HeaderCell.Value = "Id";
-				gridKar.Columns["dok_id"].Width = 0;
 				gridKar.Columns["dok_id"].Visible = false;
 				gridKar.Columns["symbol"].HeaderCell.Value = "Dokument";
 				gridKar.Columns["nazwa"].HeaderCell.Value = "Nazwa dokumentu";
