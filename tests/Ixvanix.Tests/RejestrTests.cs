@@ -68,5 +68,117 @@ namespace Ixvanix.Tests
             Assert.Equal("2", FunBaza.ExecuteSelectStr("SELECT count(*) FROM mag_dokumenty_pozycje WHERE dok_id = 1", ""));
             Assert.Equal(1, Lista.Rows.Count);
         }
+
+        string Sql(string komenda) { return FunBaza.ExecuteSelectStr(komenda, ""); }
+
+        void Zaznacz(int wiersz)
+        {
+            Lista.ClearSelection();
+            Lista.CurrentCell = Lista.Rows[wiersz].Cells["numer"];
+            Lista.Rows[wiersz].Selected = true;
+        }
+
+        int Wiersz(string numer)
+        {
+            return Lista.Rows.Cast<DataGridViewRow>().First(r => r.Cells["numer"].Value.ToString() == numer).Index;
+        }
+
+        static string Nr(int n) { return n + "/" + DateTime.Today.ToString("MM") + "/" + DateTime.Today.ToString("yyyy"); }
+
+        [Fact]
+        public void NowyDokument_KontrahentIProduktZeSlownika()
+        {
+            Nowy("Hurtownia A", "", new[] { "Śruba", "3", "szt", "2.50" });
+            Klik("butKarNowy_Click");
+            DataGridView kon = K<DataGridView>("gridKon"), pro = K<DataGridView>("gridPro");
+            kon.Rows[0].Selected = true;
+            Srodowisko.Wywolaj(okno, "gridKon_CellDoubleClick", kon, new DataGridViewCellEventArgs(kon.Columns["kon_nazwa"].Index, 0));
+            pro.Rows[0].Selected = true;
+            Srodowisko.Wywolaj(okno, "gridPro_CellDoubleClick", pro, new DataGridViewCellEventArgs(pro.Columns["nazwa"].Index, 0));
+            Pozycje.EndEdit();
+            Pozycje.Rows[0].Cells["colPozIlosc"].Value = "4";
+            K<ComboBox>("cmbceny").Text = "Netto";
+            Srodowisko.Wywolaj(okno, "DokPrzeliczWiersze");
+            Assert.Empty(Srodowisko.Komunikaty(DialogResult.OK, () => Klik("butZapisz_Click")));
+
+            Assert.Equal("Hurtownia A", Sql("SELECT kon_nazwa FROM mag_dokumenty WHERE dok_id = 2"));
+            Assert.Equal("Śruba|szt|10", Sql("SELECT nazwa FROM mag_dokumenty_pozycje WHERE dok_id = 2") + "|" + Sql("SELECT jm FROM mag_dokumenty_pozycje WHERE dok_id = 2")
+                + "|" + Convert.ToDecimal(Sql("SELECT wartosc FROM mag_dokumenty_pozycje WHERE dok_id = 2"), System.Globalization.CultureInfo.InvariantCulture).ToString("0.##"));
+            Assert.Equal(Nr(2), Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = 2"));
+        }
+
+        [Fact]
+        public void Zapisz_OdrzucaNiekompletnyDokument()
+        {
+            Assert.Contains("nazwę kontrahenta", Nowy("", "").Single());
+            Assert.Contains("pozycje dokumentu", Nowy("Firma", "").Single());
+            Assert.Contains("ilość", Nowy("Firma", "", new[] { "Śruba", null, "szt", "1" }).Single());
+            Assert.Contains("jednostkę miary", Nowy("Firma", "", new[] { "Śruba", "1", null, "1" }).Single());
+            Klik("butKarNowy_Click");
+            K<TextBox>("txtnumer").Text = "";
+            Assert.Contains("Brak numeru", Srodowisko.Komunikaty(DialogResult.OK, () => Klik("butZapisz_Click")).Single());
+            Assert.Equal("0", Sql("SELECT count(*) FROM mag_dokumenty"));
+
+            // numer zmieniony w edycji na numer innego dokumentu
+            Nowy("A", "", new[] { "Śruba", "1", "szt", "1" });
+            Nowy("B", "", new[] { "Śruba", "1", "szt", "1" });
+            Zaznacz(Wiersz(Nr(2)));
+            Klik("butKarEdycja_Click");
+            K<TextBox>("txtnumer").Text = Nr(1);
+            List<string> komunikaty = Srodowisko.Komunikaty(DialogResult.Yes, () => Klik("butZapisz_Click"));
+            Assert.Contains("istnieje w bazie danych", komunikaty.Last());
+            Assert.Equal(Nr(2), Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = 2"));
+        }
+
+        [Fact]
+        public void PodgladIEdycja_ZmienionyNumerPytaPrzedZapisem()
+        {
+            Nowy("Hurtownia A", "notatka", new[] { "Śruba", "3", "szt", "2.50" });
+            Zaznacz(0);
+            Srodowisko.Wywolaj(okno, "gridKar_CellDoubleClick", Lista, new DataGridViewCellEventArgs(2, 0));
+            Assert.Equal("podglad", K<TabControl>("tblDok").Tag);
+            Assert.Equal("notatka", K<TextBox>("txtnotatki").Text);
+            Assert.Equal("uwagi Hurtownia A", K<TextBox>("txtuwagi").Text);
+            Assert.Equal("Śruba", Pozycje.Rows[0].Cells["colPozNazwa"].Value);
+
+            Klik("butKarEdycja_Click");
+            Assert.Equal("edycja", K<TabControl>("tblDok").Tag);
+            K<TextBox>("txtnumer").Text = "A/1";
+            K<TextBox>("txtnotatki").Text = "zmiana";
+            Assert.Contains("Zmieniony został numer", Srodowisko.Komunikaty(DialogResult.No, () => Klik("butZapisz_Click")).Single());
+            Assert.Equal(Nr(1), Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = 1"));
+            Srodowisko.Komunikaty(DialogResult.Yes, () => Klik("butZapisz_Click"));
+            Assert.Equal("A/1|zmiana", Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = 1") + "|" + Sql("SELECT notatki FROM mag_dokumenty WHERE dok_id = 1"));
+        }
+
+        [Fact]
+        public void Usun_TylkoOstatniNumerRejestru_PoPotwierdzeniu()
+        {
+            Nowy("A", "", new[] { "Śruba", "1", "szt", "1" });
+            Nowy("B", "", new[] { "Śruba", "1", "szt", "1" });
+            Zaznacz(Wiersz(Nr(1)));
+            Assert.Contains("tylko ostatni", Srodowisko.Komunikaty(DialogResult.OK, () => Klik("butKarUsun_Click")).Single());
+            Zaznacz(Wiersz(Nr(2)));
+            Srodowisko.Komunikaty(DialogResult.No, () => Klik("butKarUsun_Click"));
+            Assert.Equal("2", Sql("SELECT count(*) FROM mag_dokumenty"));
+            Assert.Contains("zostanie usunięty", Srodowisko.Komunikaty(DialogResult.Yes, () => Klik("butKarUsun_Click")).Single());
+            Assert.Equal("1|0", Sql("SELECT count(*) FROM mag_dokumenty") + "|" + Sql("SELECT count(*) FROM mag_dokumenty_pozycje WHERE dok_id = 2"));
+            Assert.Equal(1, Lista.Rows.Count);
+        }
+
+        [Fact]
+        public void KopiujWklej_NowyDokumentZNowymNumeremDzisiejszaDataIPozycjami()
+        {
+            Nowy("A", "", new[] { "Śruba", "1", "szt", "1" }, new[] { "Nakrętka", "2", "szt", "1" });
+            FunBaza.ExecuteNonQuery("UPDATE mag_dokumenty SET data = '2024-03-05T14:30:00'");
+            Klik("mnuKarOdswierz_Click");
+            Zaznacz(0);
+            Klik("mnuKarKopiuj_Click");
+            Klik("mnuKarWklej_Click");
+            Assert.Equal(Nr(1), Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = 2"));
+            Assert.Equal(DateTime.Today, FunBaza.ExecuteSelectDate("SELECT data FROM mag_dokumenty WHERE dok_id = 2", DateTime.MinValue).Date);
+            Assert.Equal("2|A", Sql("SELECT count(*) FROM mag_dokumenty_pozycje WHERE dok_id = 2") + "|" + Sql("SELECT kon_nazwa FROM mag_dokumenty WHERE dok_id = 2"));
+            Assert.Equal(2, Lista.Rows.Count);
+        }
     }
 }
