@@ -24,7 +24,7 @@ namespace Ixvanix
 					// The full list returns one row per document, including hidden ones, with the
 					// kon_ukryj flag and dok_id. This lets the user toggle hiding on each stored
 					// row.
-					sqlkom = "SELECT kon_ukryj, dok_id, kon_nazwa, kon_nip, kon_kodpocz, kon_miasto, kon_adres, kon_kraj FROM mag_dokumenty WHERE @fildok @filtr ";
+					sqlkom = "SELECT kon_ukryj, dok_id, kon_nazwa, kon_nip, kon_kodpocz, kon_miasto, kon_adres, kon_kontakt, kon_kraj FROM mag_dokumenty WHERE @fildok @filtr ";
 					sqlkom = sqlkom + "ORDER BY kon_nazwa, kon_nip, kon_kodpocz, kon_miasto, kon_adres, kon_kraj, kon_ukryj ";
 					// The template is stored with its placeholders still in it. An "odswiez" call
 					// reuses the same query shape and fills in the current document and text

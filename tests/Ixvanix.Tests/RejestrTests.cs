@@ -180,5 +180,151 @@ namespace Ixvanix.Tests
             Assert.Equal("2|A", Sql("SELECT count(*) FROM mag_dokumenty_pozycje WHERE dok_id = 2") + "|" + Sql("SELECT kon_nazwa FROM mag_dokumenty WHERE dok_id = 2"));
             Assert.Equal(2, Lista.Rows.Count);
         }
+
+        void Filtr(string kolumna, string znak, string tekst)
+        {
+            ToolStripComboBox filtr = K<ToolStripComboBox>("cmbfiltr");
+            filtr.SelectedItem = filtr.Items.Cast<object>().First(o => o is CmbItmStr && ((CmbItmStr)o).Value == kolumna);
+            ToolStripDropDownButton operatory = K<ToolStripDropDownButton>("cmbznak");
+            Srodowisko.Wywolaj(okno, "cmbznak_DropDownItemClicked", operatory,
+                new ToolStripItemClickedEventArgs(operatory.DropDownItems.Cast<ToolStripItem>().First(o => o.Text.StartsWith(znak))));
+            K<ToolStripTextBox>("txtfiltr").Text = tekst;
+            Klik("butfiltruj_Click");
+        }
+
+        string Kontrahenci() { return string.Join(",", Lista.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["kon_nazwa"].Value)); }
+
+        void Sortuj(string kolumna)
+        {
+            Srodowisko.Wywolaj(okno, "gridKar_ColumnHeaderMouseClick", Lista,
+                new DataGridViewCellMouseEventArgs(Lista.Columns[kolumna].Index, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+        }
+
+        [Fact]
+        public void Lista_FiltrSortowanieOdswiezSumaWyglad_FiltrWracaPrzyStarcie()
+        {
+            Nowy("Beta", "", new[] { "Śruba", "1", "szt", "2" });
+            Nowy("Alfa", "", new[] { "Śruba", "1", "szt", "3" });
+            Nowy("Gamma", "", new[] { "Śruba", "1", "szt", "5" });
+
+            Filtr("kon_nazwa", "=", "mm");
+            Assert.Equal("", Kontrahenci());
+            Filtr("kon_nazwa", "~", "mm");
+            Assert.Equal("Gamma", Kontrahenci());
+            Filtr("kon_nazwa", "=", "Al*");
+            Assert.Equal("Alfa", Kontrahenci());
+            K<ToolStripTextBox>("txtfiltr").Text = "";
+            Klik("butfiltruj_Click");
+
+            Sortuj("kon_nazwa");
+            Assert.Equal("Alfa,Beta,Gamma", Kontrahenci());
+            Sortuj("kon_nazwa");
+            Assert.Equal("Gamma,Beta,Alfa", Kontrahenci());
+
+            FunBaza.ExecuteNonQuery("UPDATE mag_dokumenty SET kon_nazwa = 'Delta' WHERE kon_nazwa = 'Beta'");
+            Klik("mnuKarOdswierz_Click");
+            Assert.Equal("Gamma,Delta,Alfa", Kontrahenci());
+
+            Klik("mnuKarSuma_Click");
+            DataGridView suma = K<DataGridView>("gridSuma");
+            Assert.True(suma.Visible);
+            Assert.Equal(10m.ToString("N2"), suma.Rows[0].Cells[Lista.Columns["razem"].Index].Value);
+            Klik("mnuKarSuma_Click");
+            Assert.False(suma.Visible);
+
+            Lista.Columns["kon_nazwa"].Width = 321;
+            Srodowisko.Komunikaty(DialogResult.Yes, () => Klik("mnuKarWyglad_Click"));
+            Filtr("kon_nazwa", "~", "a");
+            okno.Close();
+            okno = OknoTestowe.Otworz();
+            Assert.Equal(321, Lista.Columns["kon_nazwa"].Width);
+            Assert.Equal("Nazwa kontrahenta / Z magazynu", K<ToolStripComboBox>("cmbfiltr").Text);
+            Assert.Equal("~", K<ToolStripDropDownButton>("cmbznak").Text);
+            Srodowisko.Komunikaty(DialogResult.No, () => Klik("mnuKarWyglad_Click"));
+            Assert.False(FunSys.WygladGridOdczyt(okno.Text, Lista));
+        }
+
+        [Fact]
+        public void WystawDokument_ZProFormyWRejestrzeDokumentow()
+        {
+            FunReg.ProgKeySave("Wersja programu", "Profesjonalna");
+            okno.Close();
+            okno = OknoTestowe.Otworz();
+            ToolStripComboBox rejestr = K<ToolStripComboBox>("cmbrejestr");
+            rejestr.SelectedIndex = 1;
+            Nowy("Klient P", "z pro formy", new[] { "Śruba", "2", "szt", "3" });
+            Assert.Equal("PZPro|0", Sql("SELECT symbol FROM mag_dokumenty WHERE dok_id = 1") + "|" + Sql("SELECT rej_id FROM mag_dokumenty WHERE dok_id = 1"));
+
+            Zaznacz(0);
+            Srodowisko.Wywolaj(okno, "mnuKartoteka_Opening", null, new System.ComponentModel.CancelEventArgs());
+            Assert.True(K<ToolStripMenuItem>("mnuKarWystaw").Available);
+            Klik("mnuKarZamow_Click");
+            Assert.Equal(0, rejestr.SelectedIndex);
+            Assert.Empty(Srodowisko.Komunikaty(DialogResult.OK, () => Klik("butZapisz_Click")));
+            Assert.Equal("PZ|1|Klient P|z pro formy|" + Nr(1), Sql("SELECT symbol FROM mag_dokumenty WHERE dok_id = 2") + "|" + Sql("SELECT rej_id FROM mag_dokumenty WHERE dok_id = 2")
+                + "|" + Sql("SELECT kon_nazwa FROM mag_dokumenty WHERE dok_id = 2") + "|" + Sql("SELECT notatki FROM mag_dokumenty WHERE dok_id = 2") + "|" + Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = 2"));
+            Assert.Equal("Śruba", Sql("SELECT nazwa FROM mag_dokumenty_pozycje WHERE dok_id = 2"));
+        }
+
+        [Fact]
+        public void Slowniki_FiltrUkryjWszystkieFiltrowane()
+        {
+            Nowy("Alfa", "", new[] { "Śruba", "1", "szt", "2" });
+            Nowy("Beta", "", new[] { "Nakrętka", "1", "szt", "3" });
+            DataGridView kon = K<DataGridView>("gridKon"), pro = K<DataGridView>("gridPro");
+            TabControl slo = K<TabControl>("tblSlo");
+            slo.SelectedTab = K<TabPage>("tabKon");
+            K<ToolStripTextBox>("txtfiltrkon").Text = "Be";
+            Klik("butfiltrkon_Click");
+            Assert.Equal("Beta", kon.Rows.Cast<DataGridViewRow>().Single().Cells["kon_nazwa"].Value);
+            K<ToolStripTextBox>("txtfiltrkon").Text = "";
+            Klik("mnuSloOdswiez_Click");
+            Assert.Equal(2, kon.Rows.Count);
+
+            kon.Rows[0].Selected = true;
+            Klik("mnuSloUkryj_Click");
+            Assert.Equal("Beta", kon.Rows.Cast<DataGridViewRow>().Single().Cells["kon_nazwa"].Value);
+            Assert.Equal("1", Sql("SELECT count(*) FROM mag_dokumenty WHERE kon_ukryj = 1 And kon_nazwa = 'Alfa'"));
+
+            Klik("mnuSloWszystkie_Click");
+            Assert.Equal(2, kon.Rows.Count);
+            int alfa = kon.Rows.Cast<DataGridViewRow>().First(r => r.Cells["kon_nazwa"].Value.ToString() == "Alfa").Index;
+            kon.Rows[alfa].Selected = true;
+            kon.Rows[alfa].Cells["kon_ukryj"].Value = false;
+            Assert.Equal("0", Sql("SELECT count(*) FROM mag_dokumenty WHERE kon_ukryj = 1"));
+            Klik("mnuSloFiltrowane_Click");
+            Assert.False(kon.Columns.Contains("kon_ukryj"));
+            Assert.Equal(2, kon.Rows.Count);
+
+            slo.SelectedTab = K<TabPage>("tabPro");
+            pro.Rows[0].Selected = true;
+            Klik("mnuSloUkryj_Click");
+            Assert.Equal(1, pro.Rows.Count);
+            Klik("mnuSloWszystkie_Click");
+            Assert.Equal(2, pro.Rows.Count);
+        }
+
+        [Fact]
+        public void Pozycje_WstawUsunWyzejNizej_LpOdNowa()
+        {
+            Klik("butKarNowy_Click");
+            Pozycja("A", "1", "szt", "1");
+            Pozycja("B", "1", "szt", "1");
+            Pozycja("C", "1", "szt", "1");
+            Func<string> kolejnosc = () => string.Join(",", Pozycje.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => r.Cells["colPozLp"].Value + "" + r.Cells["colPozNazwa"].Value));
+            Pozycje.CurrentCell = Pozycje.Rows[1].Cells["colPozLp"];
+            Klik("mnuPozWyzej_Click");
+            Assert.Equal("1B,2A,3C", kolejnosc());
+            Pozycje.CurrentCell = Pozycje.Rows[1].Cells["colPozLp"];
+            Klik("mnuPozNizej_Click");
+            Assert.Equal("1B,2C,3A", kolejnosc());
+            Pozycje.CurrentCell = Pozycje.Rows[0].Cells["colPozLp"];
+            Klik("mnuPozUsun_Click");
+            Assert.Equal("1C,2A", kolejnosc());
+            Pozycje.CurrentCell = Pozycje.Rows[1].Cells["colPozLp"];
+            Klik("mnuPozWstaw_Click");
+            Assert.Equal("1C,2,3A", kolejnosc());
+        }
     }
 }

@@ -76,7 +76,7 @@ namespace Ixvanix.Tests
         {
             MethodInfo m = par_obiekt.GetType().GetMethod(par_nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
             try { return m.Invoke(par_obiekt, par_arg); }
-            catch (TargetInvocationException ex) { throw ex.InnerException; }
+            catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); return null; }
         }
     }
 }
