@@ -13,6 +13,8 @@ namespace Ixvanix.Tests
     public class RejestrTests : IDisposable
     {
         karDOKUM okno;
+        static readonly System.Reflection.FieldInfo Order = typeof(karDOKUM).GetField("komORDER", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+        static readonly object Sortowanie = Order.GetValue(null);
 
         public RejestrTests()
         {
@@ -25,6 +27,7 @@ namespace Ixvanix.Tests
         {
             okno.Close();
             okno.Dispose();
+            Order.SetValue(null, Sortowanie);
         }
 
         T K<T>(string nazwa) { return (T)Srodowisko.Pole(okno, nazwa); }
@@ -325,6 +328,23 @@ namespace Ixvanix.Tests
             Pozycje.CurrentCell = Pozycje.Rows[1].Cells["colPozLp"];
             Klik("mnuPozWstaw_Click");
             Assert.Equal("1C,2,3A", kolejnosc());
+        }
+
+        [Fact]
+        public void Lista_NaSerwerzeMariaDb_ZapisFiltrSortowanieSuma()
+        {
+            okno.Close();
+            BazaTestowa.NowaMariaDb();
+            okno = OknoTestowe.Otworz();
+            for (int n = 1; n <= 10; n++) Assert.Empty(Nowy(n == 2 ? "Beta" : "Alfa", "", new[] { "Śruba", "1", "szt", "1.5" }));
+            Assert.Equal(Nr(10), Lista.Rows[0].Cells["numer"].Value);
+            Sortuj("numer");
+            Assert.Equal(Nr(1), Lista.Rows[0].Cells["numer"].Value);
+            Assert.Equal(Nr(10), Lista.Rows[9].Cells["numer"].Value);
+            Filtr("kon_nazwa", "~", "et");
+            Assert.Equal("Beta", Kontrahenci());
+            Klik("mnuKarSuma_Click");
+            Assert.Equal(1.5m.ToString("N2"), K<DataGridView>("gridSuma").Rows[0].Cells[Lista.Columns["razem"].Index].Value);
         }
     }
 }
