@@ -88,6 +88,7 @@ namespace Ixvanix.Tests
             finally
             {
                 okno.Close();
+                FunReg.ProgKeySave("Baza danych", "");
                 if (!plik && ParBaza.BazaNazwa == nazwa) FunBaza.ExecuteNonQuery("DROP DATABASE " + nazwa);
             }
         }
@@ -109,16 +110,25 @@ namespace Ixvanix.Tests
 
             Assert.True(widoczne);
             Assert.Equal("Serwer odrzucił login lub hasło.", komunikat);
-            Assert.Equal(0, ((DataGridView)Srodowisko.Pole(okno, "gridKar")).Columns.Count);
+            Assert.Empty(((DataGridView)Srodowisko.Pole(okno, "gridKar")).Columns);
+        }
+
+        [Fact]
+        public void BazaOtworz_PrzyciskSerwera_WpisujeSerwerWybranyWdlgSerwery()
+        {
+            using (dlgBazaOtworz okno = new dlgBazaOtworz(false))
+            {
+                ((RadioButton)Srodowisko.Pole(okno, "rbSerwer")).Checked = true;
+                Srodowisko.Odpowiadaj<dlgSerwery>(d => ((Button)Srodowisko.Pole(d, "butOK")).PerformClick(),
+                    () => Srodowisko.Wywolaj(okno, "butLokalizacja_Click", null, EventArgs.Empty));
+                Assert.Equal("127.0.0.1", ((TextBox)Srodowisko.Pole(okno, "txtLokalizacja")).Text);
+            }
         }
 
         [Fact]
         public void BazaWlasciwosci_PokazujeLiczbyDokumentowWRejestrach()
         {
-            string lokalizacja = Path.Combine(Srodowisko.Katalog, "wlas" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(lokalizacja);
-            string haslo = "", bl;
-            Assert.True(FunBaza.BazaStart(null, "sdf", lokalizacja, "", "wlas.sdf", "", ref haslo, false, true, out bl), bl);
+            BazaTestowa.NowaSdf();
             Dokument(1, 1);
             Dokument(2, 1);
             Dokument(3, 0);
@@ -132,7 +142,7 @@ namespace Ixvanix.Tests
             }, () => Srodowisko.Wywolaj(okno, "mnuBazaWlas_Click", null, EventArgs.Empty));
             okno.Close();
 
-            Assert.Equal(new[] { "Plik lokalny (sdf)", "wlas.sdf", "2", "1" }, pola.Take(4));
+            Assert.Equal(new[] { "Plik lokalny (sdf)", ParBaza.BazaNazwa, "2", "1" }, pola.Take(4));
             Assert.EndsWith(" KB", pola[4]);
         }
     }
