@@ -1,7 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -9,8 +9,8 @@ using Xunit;
 namespace Ixvanix.Tests
 {
     /// <summary>
-    /// Helpers for the tools tests: the main window shown without its licence check, logging
-    /// stand-ins for xdg-open and the help viewer, answers to message boxes.
+    /// Helpers for the tools tests: logging stand-ins for xdg-open and the help viewer (first on
+    /// PATH, MONO_HELP_VIEWER), the update server's stand-in folder.
     /// </summary>
     static class Narzedzia
     {
@@ -27,57 +27,6 @@ namespace Ixvanix.Tests
             System.Diagnostics.Process.Start("chmod", "+x '" + bin + "/xdg-open' '" + bin + "/pomoc'").WaitForExit();
             Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
             Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", Path.Combine(bin, "pomoc"));
-        }
-
-        // okno główne pokazane bez sprawdzenia licencji (Load wykonany, Shown odłączony)
-        public static karDOKUM Okno()
-        {
-            Srodowisko.Przygotuj();
-            karDOKUM okno = new karDOKUM();
-            MethodInfo shown = typeof(karDOKUM).GetMethod("karDOKUM_Shown", BindingFlags.Instance | BindingFlags.NonPublic);
-            typeof(Form).GetEvent("Shown").RemoveEventHandler(okno, Delegate.CreateDelegate(typeof(EventHandler), okno, shown));
-            okno.Show();
-            Application.DoEvents();
-            return okno;
-        }
-
-        // odpowiada na MessageBox otwarty w czasie par_dzialanie; zwraca "tytuł: treść"
-        public static string Komunikat(DialogResult par_odpowiedz, Action par_dzialanie)
-        {
-            string tekst = null;
-            System.Windows.Forms.Timer zegar = new System.Windows.Forms.Timer { Interval = 100 };
-            zegar.Tick += (s, e) =>
-            {
-                Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                if (okno != null)
-                {
-                    tekst = okno.Text + ": " + Srodowisko.Pole(okno, "msgbox_text");
-                    okno.DialogResult = par_odpowiedz;
-                }
-            };
-            zegar.Start();
-            try { par_dzialanie(); }
-            finally { zegar.Stop(); zegar.Dispose(); }
-            return tekst;
-        }
-
-        // wybiera par_plik w oknie otwierania pliku (pod Mono formularz CommonDialog.DialogForm)
-        public static void OknoPliku(string par_plik, Action par_dzialanie)
-        {
-            System.Windows.Forms.Timer zegar = new System.Windows.Forms.Timer { Interval = 100 };
-            zegar.Tick += (s, e) =>
-            {
-                Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
-                if (okno != null)
-                {
-                    zegar.Stop();
-                    okno.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = par_plik;
-                    okno.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-                }
-            };
-            zegar.Start();
-            try { par_dzialanie(); }
-            finally { zegar.Stop(); zegar.Dispose(); }
         }
 
         // zawartość pliku dziennika, gdy pojawi się w ciągu 5 s
@@ -98,6 +47,12 @@ namespace Ixvanix.Tests
 
     public class NarzedziaTests
     {
+        static karDOKUM Okno()
+        {
+            BazaTestowa.NowaSdf();
+            return OknoTestowe.Otworz();
+        }
+
         public NarzedziaTests()
         {
             Srodowisko.Przygotuj();
@@ -111,17 +66,17 @@ namespace Ixvanix.Tests
         {
             FunReg.ProgKeySave("Aktualizacja adres", Narzedzia.Serwer());
             FunReg.ProgKeySave("Aktualizacja data", "");
-            string pytanie = null;
-            using (karDOKUM okno = Narzedzia.Okno())
+            List<string> pytania = null;
+            using (karDOKUM okno = Okno())
             {
                 Srodowisko.Odpowiadaj<dlgParProg>(dlg =>
                 {
-                    pytanie = Narzedzia.Komunikat(DialogResult.Yes, () => ((Button)Srodowisko.Pole(dlg, "butSprawdz")).PerformClick());
+                    pytania = Srodowisko.Komunikaty(DialogResult.Yes, () => ((Button)Srodowisko.Pole(dlg, "butSprawdz")).PerformClick());
                     dlg.Close();
                 }, () => Srodowisko.Wywolaj(okno, "mnuNarzedziaParProg_Click", null, EventArgs.Empty));
             }
 
-            Assert.Contains("nowsza wersja programu: 1.1.0 z dnia 2025-06-30", pytanie);
+            Assert.Contains("nowsza wersja programu: 1.1.0 z dnia 2025-06-30", Assert.Single(pytania));
             Assert.StartsWith("Instalator wersji 1.1.0 uruchomiony", Narzedzia.Czekaj(Narzedzia.LogInstalatora));
             Assert.Equal(DateTime.Today, DateTime.Parse(FunReg.ProgKeyRead("Aktualizacja data", ""), System.Globalization.CultureInfo.InvariantCulture).Date);
         }
@@ -134,9 +89,9 @@ namespace Ixvanix.Tests
             File.WriteAllText(Path.Combine(serwer, "wersja.txt"), typeof(karDOKUM).Assembly.GetName().Version + "\n2024-01-01\ninstaluj.sh\n");
             ParProg.AktualizacjaAdres = new Uri(serwer).AbsoluteUri;
 
-            string komunikat = Narzedzia.Komunikat(DialogResult.OK, () => Srodowisko.Wywolaj(new karDOKUM(), "mnuNarzedziaAktualizacje_Click", null, EventArgs.Empty));
+            List<string> komunikaty = Srodowisko.Komunikaty(DialogResult.OK, () => Srodowisko.Wywolaj(new karDOKUM(), "mnuNarzedziaAktualizacje_Click", null, EventArgs.Empty));
 
-            Assert.Contains("Brak nowszej wersji programu", komunikat);
+            Assert.StartsWith("Brak nowszej wersji programu", Assert.Single(komunikaty));
             Thread.Sleep(500);
             Assert.False(File.Exists(Narzedzia.LogInstalatora));
         }
@@ -196,11 +151,9 @@ namespace Ixvanix.Tests
             File.WriteAllText(Path.Combine(katalog, ParProg.PlikPodrecznik), "pdf");
             try
             {
-                using (karDOKUM okno = Narzedzia.Okno())
-                {
-                    Srodowisko.Wywolaj(okno, "menuPomocSpis_Click", null, EventArgs.Empty);
-                    Srodowisko.Wywolaj(okno, "menuPomocPodrecznik_Click", null, EventArgs.Empty);
-                }
+                karDOKUM okno = new karDOKUM();
+                Srodowisko.Wywolaj(okno, "menuPomocSpis_Click", null, EventArgs.Empty);
+                Srodowisko.Wywolaj(okno, "menuPomocPodrecznik_Click", null, EventArgs.Empty);
                 Assert.Equal(Path.Combine(katalog, ParProg.PlikHelp), Narzedzia.Czekaj(Narzedzia.LogPomocy).Trim());
                 Assert.Equal(Path.Combine(katalog, ParProg.PlikPodrecznik), Narzedzia.Czekaj(Narzedzia.LogPoczty).Trim());
             }
@@ -216,11 +169,15 @@ namespace Ixvanix.Tests
         public void Pomoc_BrakPlikow_PokazujeKomunikatyBledu()
         {
             karDOKUM okno = new karDOKUM();
-            string spis = Narzedzia.Komunikat(DialogResult.OK, () => Srodowisko.Wywolaj(okno, "menuPomocSpis_Click", null, EventArgs.Empty));
-            string podrecznik = Narzedzia.Komunikat(DialogResult.OK, () => Srodowisko.Wywolaj(okno, "menuPomocPodrecznik_Click", null, EventArgs.Empty));
+            List<string> komunikaty = Srodowisko.Komunikaty(DialogResult.OK, () =>
+            {
+                Srodowisko.Wywolaj(okno, "menuPomocSpis_Click", null, EventArgs.Empty);
+                Srodowisko.Wywolaj(okno, "menuPomocPodrecznik_Click", null, EventArgs.Empty);
+            });
 
-            Assert.StartsWith("Błąd dostępu do pliku pomocy: Brak pliku lub dostępu do pliku pomocy: ", spis);
-            Assert.StartsWith("Błąd dostępu do pliku podręcznika: Brak pliku lub dostępu do pliku podręcznika: ", podrecznik);
+            Assert.Equal(2, komunikaty.Count);
+            Assert.StartsWith("Brak pliku lub dostępu do pliku pomocy: ", komunikaty[0]);
+            Assert.StartsWith("Brak pliku lub dostępu do pliku podręcznika: ", komunikaty[1]);
             Assert.False(File.Exists(Narzedzia.LogPomocy));
         }
 
@@ -229,14 +186,11 @@ namespace Ixvanix.Tests
         {
             ParBaza.BazaNazwa = "dokumenty.sdf";
             string tekst = null;
-            using (karDOKUM okno = Narzedzia.Okno())
+            Srodowisko.Odpowiadaj<frmAbout>(f =>
             {
-                Srodowisko.Odpowiadaj<frmAbout>(f =>
-                {
-                    tekst = ((Label)Srodowisko.Pole(f, "labProgram")).Text + "\n" + ((TextBox)Srodowisko.Pole(f, "txtOpis")).Text;
-                    f.Close();
-                }, () => ((ToolStripMenuItem)Srodowisko.Pole(okno, "menuPomocProgram")).PerformClick());
-            }
+                tekst = ((Label)Srodowisko.Pole(f, "labProgram")).Text + "\n" + ((TextBox)Srodowisko.Pole(f, "txtOpis")).Text;
+                f.Close();
+            }, () => ((ToolStripMenuItem)Srodowisko.Pole(new karDOKUM(), "menuPomocProgram")).PerformClick());
 
             Assert.StartsWith("Ixvanix " + typeof(karDOKUM).Assembly.GetName().Version.ToString(3), tekst);
             Assert.Contains("Wersja programu: " + ParProg.ProgramWersja, tekst);
@@ -247,7 +201,7 @@ namespace Ixvanix.Tests
         [Fact]
         public void BazaZamknij_ZamykaOkno()
         {
-            karDOKUM okno = Narzedzia.Okno();
+            karDOKUM okno = Okno();
             ((ToolStripMenuItem)Srodowisko.Pole(okno, "mnuBazaZamknij")).PerformClick();
             Application.DoEvents();
 
@@ -257,7 +211,7 @@ namespace Ixvanix.Tests
         [Fact]
         public void EdycjaKopiujWklej_PrzenosiTekstMiedzyPolami()
         {
-            using (karDOKUM okno = Narzedzia.Okno())
+            using (karDOKUM okno = Okno())
             {
                 ((SplitContainer)Srodowisko.Pole(okno, "splitKar")).Panel2Collapsed = false;
                 TextBox podstawa = (TextBox)Srodowisko.Pole(okno, "txtpodstawa");
@@ -277,7 +231,7 @@ namespace Ixvanix.Tests
         public void ParametryProgramu_LiniaStatusu_OknoJaUkrywa()
         {
             FunReg.ProgSubKeySave("Widok", "Linia statusu", "1");
-            using (karDOKUM okno = Narzedzia.Okno())
+            using (karDOKUM okno = Okno())
             {
                 StatusStrip status = (StatusStrip)Srodowisko.Pole(okno, "statMenu");
                 Assert.True(status.Visible);
@@ -290,6 +244,7 @@ namespace Ixvanix.Tests
                 Assert.False(status.Visible);
                 Assert.Equal("0", FunReg.ProgSubKeyRead("Widok", "Linia statusu", ""));
             }
+            FunReg.ProgSubKeySave("Widok", "Linia statusu", "1");
         }
     }
 }
