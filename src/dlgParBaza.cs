@@ -57,7 +57,7 @@ namespace Ixvanix
             this.tblParametry.Multiline = true;
             this.tblParametry.Name = "tblParametry";
             this.tblParametry.SelectedIndex = 0;
-            this.tblParametry.Size = new System.Drawing.Size(560, 400);
+            this.tblParametry.Size = new System.Drawing.Size(610, 400);
             this.tblParametry.TabIndex = 0;
             // 
             // picLogo
@@ -82,7 +82,7 @@ namespace Ixvanix
             // 
             // butZastosuj
             // 
-            this.butZastosuj.Location = new System.Drawing.Point(335, 437);
+            this.butZastosuj.Location = new System.Drawing.Point(385, 437);
             this.butZastosuj.Name = "butZastosuj";
             this.butZastosuj.Size = new System.Drawing.Size(75, 23);
             this.butZastosuj.TabIndex = 5;
@@ -93,7 +93,7 @@ namespace Ixvanix
             // butAnuluj
             // 
             this.butAnuluj.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.butAnuluj.Location = new System.Drawing.Point(497, 437);
+            this.butAnuluj.Location = new System.Drawing.Point(547, 437);
             this.butAnuluj.Name = "butAnuluj";
             this.butAnuluj.Size = new System.Drawing.Size(75, 23);
             this.butAnuluj.TabIndex = 4;
@@ -102,7 +102,7 @@ namespace Ixvanix
             // 
             // butOk
             // 
-            this.butOk.Location = new System.Drawing.Point(416, 437);
+            this.butOk.Location = new System.Drawing.Point(466, 437);
             this.butOk.Name = "butOk";
             this.butOk.Size = new System.Drawing.Size(75, 23);
             this.butOk.TabIndex = 3;
@@ -115,7 +115,7 @@ namespace Ixvanix
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.butAnuluj;
-            this.ClientSize = new System.Drawing.Size(584, 472);
+            this.ClientSize = new System.Drawing.Size(634, 472);
             this.Controls.Add(this.tblParametry);
             this.Controls.Add(this.picLogo);
             this.Controls.Add(this.butLogo);
