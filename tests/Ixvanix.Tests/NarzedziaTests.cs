@@ -209,21 +209,29 @@ namespace Ixvanix.Tests
         }
 
         [Fact]
-        public void EdycjaKopiujWklej_PrzenosiTekstMiedzyPolami()
+        public void EdycjaKopiujWklej_PrzenosiTekstDoPolaIKomorki()
         {
             using (karDOKUM okno = Okno())
             {
-                ((SplitContainer)Srodowisko.Pole(okno, "splitKar")).Panel2Collapsed = false;
+                Srodowisko.Wywolaj(okno, "butKarNowy_Click", null, EventArgs.Empty);
                 TextBox podstawa = (TextBox)Srodowisko.Pole(okno, "txtpodstawa");
                 TextBox przeznaczenie = (TextBox)Srodowisko.Pole(okno, "txtprzeznaczenie");
+                Action<string> menu = nazwa => ((ToolStripMenuItem)Srodowisko.Pole(okno, nazwa)).PerformClick();
                 podstawa.Text = "Zamówienie 12/2024";
                 podstawa.Focus();
-                ((ToolStripMenuItem)Srodowisko.Pole(okno, "selectAllToolStripMenuItem")).PerformClick();
-                ((ToolStripMenuItem)Srodowisko.Pole(okno, "copyToolStripMenuItem")).PerformClick();
+                menu("selectAllToolStripMenuItem");
+                menu("copyToolStripMenuItem");
                 przeznaczenie.Focus();
-                ((ToolStripMenuItem)Srodowisko.Pole(okno, "pasteToolStripMenuItem")).PerformClick();
+                menu("pasteToolStripMenuItem");
+                // komórka nazwy pozycji w edycji (jak po F2)
+                DataGridView pozycje = (DataGridView)Srodowisko.Pole(okno, "gridPozycje");
+                pozycje.CurrentCell = pozycje.Rows[0].Cells["colPozNazwa"];
+                pozycje.BeginEdit(true);
+                menu("pasteToolStripMenuItem");
+                pozycje.EndEdit();
 
                 Assert.Equal("Zamówienie 12/2024", przeznaczenie.Text);
+                Assert.Contains(pozycje.Rows.Cast<DataGridViewRow>(), w => (string)w.Cells["colPozNazwa"].Value == "Zamówienie 12/2024");
             }
         }
 
