@@ -182,7 +182,7 @@ namespace Ixvanix.Tests
         }
 
         // Drukuj w oknie głównym; w oknie wydruku szablon, parametry (nazwa, wartość, ...) i akcja
-        static void Drukuj(karDOKUM par_okno, string par_szablon, Action<dlgDrukuj> par_akcja, params string[] par_parametry)
+        internal static void Drukuj(karDOKUM par_okno, string par_szablon, Action<dlgDrukuj> par_akcja, params string[] par_parametry)
         {
             Srodowisko.Odpowiadaj<dlgDrukuj>(dlg =>
             {
@@ -198,7 +198,7 @@ namespace Ixvanix.Tests
             }, () => Srodowisko.Wywolaj(par_okno, "butKarDrukuj_Click", null, EventArgs.Empty));
         }
 
-        static string[] Strony(string par_pdf)
+        internal static string[] Strony(string par_pdf)
         {
             return Uruchom("pdftotext", "-layout \"" + par_pdf + "\" -").TrimEnd('\f').Split('\f');
         }

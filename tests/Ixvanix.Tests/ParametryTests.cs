@@ -61,7 +61,9 @@ namespace Ixvanix.Tests
                 Assert.Equal("Produkcja", ((TextBox)Srodowisko.Pole(okno, "txtprzeznaczenie")).Text);
                 Assert.Equal("Netto+VAT", ((ComboBox)Srodowisko.Pole(okno, "cmbceny")).Text);
                 Assert.Equal(new[] { "23", "5", "zw" }, ((DataGridViewComboBoxColumn)pozycje.Columns["colPozStVAT"]).Items.Cast<string>());
-                Assert.Equal("Firma Testowa sp. z o.o.", ParBaza.RaportNaglowek1);
+                string wydruk = Path.Combine(Srodowisko.Katalog, "naglowek.pdf");
+                DrukTests.Drukuj(okno, "Kartoteka1", dlg => Srodowisko.Wywolaj(dlg, "DrukujPdf", wydruk));
+                Assert.Contains("Firma Testowa sp. z o.o.", DrukTests.Strony(wydruk)[0]);
                 Assert.Equal(new Size(20, 10), ParBaza.RaportLogo.Size);
             }
         }
