@@ -65,14 +65,24 @@ namespace Ixvanix.Tests
             Assert.Empty(Nowy("Hurtownia A", "notatka 1", new[] { "Śruba", "3", "szt", "2.50" }, new[] { "Nakrętka", "2", "szt", "1.25" }));
 
             string numer = "1/" + DateTime.Today.ToString("MM") + "/" + DateTime.Today.ToString("yyyy");
-            Assert.Equal(numer, FunBaza.ExecuteSelectStr("SELECT numer FROM mag_dokumenty WHERE dok_id = 1", ""));
-            Assert.Equal("notatka 1", FunBaza.ExecuteSelectStr("SELECT notatki FROM mag_dokumenty WHERE dok_id = 1", ""));
-            Assert.Equal(10m, Convert.ToDecimal(FunBaza.ExecuteSelectStr("SELECT razem FROM mag_dokumenty WHERE dok_id = 1", ""), System.Globalization.CultureInfo.InvariantCulture));
-            Assert.Equal("2", FunBaza.ExecuteSelectStr("SELECT count(*) FROM mag_dokumenty_pozycje WHERE dok_id = 1", ""));
+            Assert.Equal(numer, Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = ?", 1));
+            Assert.Equal("notatka 1", Sql("SELECT notatki FROM mag_dokumenty WHERE dok_id = ?", 1));
+            Assert.Equal(10m, Convert.ToDecimal(Sql("SELECT razem FROM mag_dokumenty WHERE dok_id = ?", 1), System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal("2", Sql("SELECT count(*) FROM mag_dokumenty_pozycje WHERE dok_id = ?", 1));
             Assert.Equal(1, Lista.Rows.Count);
         }
 
-        string Sql(string komenda) { return FunBaza.ExecuteSelectStr(komenda, ""); }
+        // pierwsza wartość wyniku jako tekst; wartości przez parametry ?
+        static string Sql(string komenda, params object[] wartosci)
+        {
+            using (System.Data.OleDb.OleDbConnection polaczenie = new System.Data.OleDb.OleDbConnection(ParBaza.BazaConStr))
+            {
+                polaczenie.Open();
+                System.Data.OleDb.OleDbCommand polecenie = new System.Data.OleDb.OleDbCommand(komenda, polaczenie);
+                foreach (object w in wartosci) polecenie.Parameters.Add(new System.Data.OleDb.OleDbParameter("?", w));
+                return Convert.ToString(polecenie.ExecuteScalar(), System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
 
         void Zaznacz(int wiersz)
         {
@@ -104,10 +114,10 @@ namespace Ixvanix.Tests
             Srodowisko.Wywolaj(okno, "DokPrzeliczWiersze");
             Assert.Empty(Srodowisko.Komunikaty(DialogResult.OK, () => Klik("butZapisz_Click")));
 
-            Assert.Equal("Hurtownia A", Sql("SELECT kon_nazwa FROM mag_dokumenty WHERE dok_id = 2"));
-            Assert.Equal("Śruba|szt|10", Sql("SELECT nazwa FROM mag_dokumenty_pozycje WHERE dok_id = 2") + "|" + Sql("SELECT jm FROM mag_dokumenty_pozycje WHERE dok_id = 2")
-                + "|" + Convert.ToDecimal(Sql("SELECT wartosc FROM mag_dokumenty_pozycje WHERE dok_id = 2"), System.Globalization.CultureInfo.InvariantCulture).ToString("0.##"));
-            Assert.Equal(Nr(2), Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = 2"));
+            Assert.Equal("Hurtownia A", Sql("SELECT kon_nazwa FROM mag_dokumenty WHERE dok_id = ?", 2));
+            Assert.Equal("Śruba|szt|10", Sql("SELECT nazwa FROM mag_dokumenty_pozycje WHERE dok_id = ?", 2) + "|" + Sql("SELECT jm FROM mag_dokumenty_pozycje WHERE dok_id = ?", 2)
+                + "|" + Convert.ToDecimal(Sql("SELECT wartosc FROM mag_dokumenty_pozycje WHERE dok_id = ?", 2), System.Globalization.CultureInfo.InvariantCulture).ToString("0.##"));
+            Assert.Equal(Nr(2), Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = ?", 2));
         }
 
         [Fact]
@@ -130,7 +140,7 @@ namespace Ixvanix.Tests
             K<TextBox>("txtnumer").Text = Nr(1);
             List<string> komunikaty = Srodowisko.Komunikaty(DialogResult.Yes, () => Klik("butZapisz_Click"));
             Assert.Contains("istnieje w bazie danych", komunikaty.Last());
-            Assert.Equal(Nr(2), Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = 2"));
+            Assert.Equal(Nr(2), Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = ?", 2));
         }
 
         [Fact]
@@ -149,9 +159,9 @@ namespace Ixvanix.Tests
             K<TextBox>("txtnumer").Text = "A/1";
             K<TextBox>("txtnotatki").Text = "zmiana";
             Assert.Contains("Zmieniony został numer", Srodowisko.Komunikaty(DialogResult.No, () => Klik("butZapisz_Click")).Single());
-            Assert.Equal(Nr(1), Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = 1"));
+            Assert.Equal(Nr(1), Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = ?", 1));
             Srodowisko.Komunikaty(DialogResult.Yes, () => Klik("butZapisz_Click"));
-            Assert.Equal("A/1|zmiana", Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = 1") + "|" + Sql("SELECT notatki FROM mag_dokumenty WHERE dok_id = 1"));
+            Assert.Equal("A/1|zmiana", Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = ?", 1) + "|" + Sql("SELECT notatki FROM mag_dokumenty WHERE dok_id = ?", 1));
         }
 
         [Fact]
@@ -165,7 +175,7 @@ namespace Ixvanix.Tests
             Srodowisko.Komunikaty(DialogResult.No, () => Klik("butKarUsun_Click"));
             Assert.Equal("2", Sql("SELECT count(*) FROM mag_dokumenty"));
             Assert.Contains("zostanie usunięty", Srodowisko.Komunikaty(DialogResult.Yes, () => Klik("butKarUsun_Click")).Single());
-            Assert.Equal("1|0", Sql("SELECT count(*) FROM mag_dokumenty") + "|" + Sql("SELECT count(*) FROM mag_dokumenty_pozycje WHERE dok_id = 2"));
+            Assert.Equal("1|0", Sql("SELECT count(*) FROM mag_dokumenty") + "|" + Sql("SELECT count(*) FROM mag_dokumenty_pozycje WHERE dok_id = ?", 2));
             Assert.Equal(1, Lista.Rows.Count);
         }
 
@@ -173,14 +183,14 @@ namespace Ixvanix.Tests
         public void KopiujWklej_NowyDokumentZNowymNumeremDzisiejszaDataIPozycjami()
         {
             Nowy("A", "", new[] { "Śruba", "1", "szt", "1" }, new[] { "Nakrętka", "2", "szt", "1" });
-            FunBaza.ExecuteNonQuery("UPDATE mag_dokumenty SET data = '2024-03-05T14:30:00'");
+            Sql("UPDATE mag_dokumenty SET data = ?", new DateTime(2024, 3, 5, 14, 30, 0));
             Klik("mnuKarOdswierz_Click");
             Zaznacz(0);
             Klik("mnuKarKopiuj_Click");
             Klik("mnuKarWklej_Click");
-            Assert.Equal(Nr(1), Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = 2"));
-            Assert.Equal(DateTime.Today, FunBaza.ExecuteSelectDate("SELECT data FROM mag_dokumenty WHERE dok_id = 2", DateTime.MinValue).Date);
-            Assert.Equal("2|A", Sql("SELECT count(*) FROM mag_dokumenty_pozycje WHERE dok_id = 2") + "|" + Sql("SELECT kon_nazwa FROM mag_dokumenty WHERE dok_id = 2"));
+            Assert.Equal(Nr(1), Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = ?", 2));
+            Assert.Equal(DateTime.Today, DateTime.Parse(Sql("SELECT data FROM mag_dokumenty WHERE dok_id = ?", 2), System.Globalization.CultureInfo.InvariantCulture).Date);
+            Assert.Equal("2|A", Sql("SELECT count(*) FROM mag_dokumenty_pozycje WHERE dok_id = ?", 2) + "|" + Sql("SELECT kon_nazwa FROM mag_dokumenty WHERE dok_id = ?", 2));
             Assert.Equal(2, Lista.Rows.Count);
         }
 
@@ -224,7 +234,7 @@ namespace Ixvanix.Tests
             Sortuj("kon_nazwa");
             Assert.Equal("Gamma,Beta,Alfa", Kontrahenci());
 
-            FunBaza.ExecuteNonQuery("UPDATE mag_dokumenty SET kon_nazwa = 'Delta' WHERE kon_nazwa = 'Beta'");
+            Sql("UPDATE mag_dokumenty SET kon_nazwa = ? WHERE kon_nazwa = ?", "Delta", "Beta");
             Klik("mnuKarOdswierz_Click");
             Assert.Equal("Gamma,Delta,Alfa", Kontrahenci());
 
@@ -256,7 +266,7 @@ namespace Ixvanix.Tests
             ToolStripComboBox rejestr = K<ToolStripComboBox>("cmbrejestr");
             rejestr.SelectedIndex = 1;
             Nowy("Klient P", "z pro formy", new[] { "Śruba", "2", "szt", "3" });
-            Assert.Equal("PZPro|0", Sql("SELECT symbol FROM mag_dokumenty WHERE dok_id = 1") + "|" + Sql("SELECT rej_id FROM mag_dokumenty WHERE dok_id = 1"));
+            Assert.Equal("PZPro|0", Sql("SELECT symbol FROM mag_dokumenty WHERE dok_id = ?", 1) + "|" + Sql("SELECT rej_id FROM mag_dokumenty WHERE dok_id = ?", 1));
 
             Zaznacz(0);
             Srodowisko.Wywolaj(okno, "mnuKartoteka_Opening", null, new System.ComponentModel.CancelEventArgs());
@@ -264,9 +274,9 @@ namespace Ixvanix.Tests
             Klik("mnuKarZamow_Click");
             Assert.Equal(0, rejestr.SelectedIndex);
             Assert.Empty(Srodowisko.Komunikaty(DialogResult.OK, () => Klik("butZapisz_Click")));
-            Assert.Equal("PZ|1|Klient P|z pro formy|" + Nr(1), Sql("SELECT symbol FROM mag_dokumenty WHERE dok_id = 2") + "|" + Sql("SELECT rej_id FROM mag_dokumenty WHERE dok_id = 2")
-                + "|" + Sql("SELECT kon_nazwa FROM mag_dokumenty WHERE dok_id = 2") + "|" + Sql("SELECT notatki FROM mag_dokumenty WHERE dok_id = 2") + "|" + Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = 2"));
-            Assert.Equal("Śruba", Sql("SELECT nazwa FROM mag_dokumenty_pozycje WHERE dok_id = 2"));
+            Assert.Equal("PZ|1|Klient P|z pro formy|" + Nr(1), Sql("SELECT symbol FROM mag_dokumenty WHERE dok_id = ?", 2) + "|" + Sql("SELECT rej_id FROM mag_dokumenty WHERE dok_id = ?", 2)
+                + "|" + Sql("SELECT kon_nazwa FROM mag_dokumenty WHERE dok_id = ?", 2) + "|" + Sql("SELECT notatki FROM mag_dokumenty WHERE dok_id = ?", 2) + "|" + Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = ?", 2));
+            Assert.Equal("Śruba", Sql("SELECT nazwa FROM mag_dokumenty_pozycje WHERE dok_id = ?", 2));
         }
 
         [Fact]
@@ -287,14 +297,14 @@ namespace Ixvanix.Tests
             kon.Rows[0].Selected = true;
             Klik("mnuSloUkryj_Click");
             Assert.Equal("Beta", kon.Rows.Cast<DataGridViewRow>().Single().Cells["kon_nazwa"].Value);
-            Assert.Equal("1", Sql("SELECT count(*) FROM mag_dokumenty WHERE kon_ukryj = 1 And kon_nazwa = 'Alfa'"));
+            Assert.Equal("1", Sql("SELECT count(*) FROM mag_dokumenty WHERE kon_ukryj = ? And kon_nazwa = ?", true, "Alfa"));
 
             Klik("mnuSloWszystkie_Click");
             Assert.Equal(2, kon.Rows.Count);
             int alfa = kon.Rows.Cast<DataGridViewRow>().First(r => r.Cells["kon_nazwa"].Value.ToString() == "Alfa").Index;
             kon.Rows[alfa].Selected = true;
             kon.Rows[alfa].Cells["kon_ukryj"].Value = false;
-            Assert.Equal("0", Sql("SELECT count(*) FROM mag_dokumenty WHERE kon_ukryj = 1"));
+            Assert.Equal("0", Sql("SELECT count(*) FROM mag_dokumenty WHERE kon_ukryj = ?", 1));
             Klik("mnuSloFiltrowane_Click");
             Assert.False(kon.Columns.Contains("kon_ukryj"));
             Assert.Equal(2, kon.Rows.Count);
