@@ -1,5 +1,4 @@
 using System;
-using System.Data.OleDb;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -40,17 +39,8 @@ namespace Ixvanix.Tests
 
         static void Dokument(long par_dok_id, int par_rej_id)
         {
-            using (OleDbConnection con = new OleDbConnection(ParBaza.BazaConStr))
-            {
-                con.Open();
-                OleDbCommand kom = new OleDbCommand("INSERT INTO mag_dokumenty (dok_id, rej_id, symbol, numer, data) VALUES (?, ?, ?, ?, ?)", con);
-                kom.Parameters.Add(new OleDbParameter("dok_id", par_dok_id));
-                kom.Parameters.Add(new OleDbParameter("rej_id", par_rej_id));
-                kom.Parameters.Add(new OleDbParameter("symbol", "PZ"));
-                kom.Parameters.Add(new OleDbParameter("numer", par_dok_id + "/03/2024"));
-                kom.Parameters.Add(new OleDbParameter("data", new DateTime(2024, 3, 5)));
-                kom.ExecuteNonQuery();
-            }
+            BazaTestowa.Sql("INSERT INTO mag_dokumenty (dok_id, rej_id, symbol, numer, data) VALUES (?, ?, ?, ?, ?)",
+                par_dok_id, par_rej_id, "PZ", par_dok_id + "/03/2024", new DateTime(2024, 3, 5));
         }
 
         [Theory]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.OleDb;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -154,31 +153,17 @@ namespace Ixvanix.Tests
         // dokument z pozycjami (nazwa, ilość, cena) w bazie otwartej przez FunBaza
         static void Dokument(long par_id, int par_rej, string par_symbol, string par_numer, string par_kontrahent, decimal par_razem, string par_notatki, params object[] par_pozycje)
         {
-            using (OleDbConnection polaczenie = new OleDbConnection(ParBaza.BazaConStr))
+            string nazwa = ParBaza.DokumentNazwa(par_symbol.Substring(0, 2)).Replace(par_symbol.Substring(0, 2), par_symbol);
+            BazaTestowa.Sql("INSERT INTO mag_dokumenty (dok_id, rej_id, symbol, nazwa, numer, data, podstawa, przeznaczenie, uwagi, notatki, " +
+                "wystawil, zatwierdzil, kon_ukryj, kon_nazwa, kon_nip, kon_adres, kon_kontakt, ceny, razem, transport) " +
+                "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, 0, ?, ?, ?, ?, ?, ?, ?)",
+                par_id, par_rej, par_symbol, nazwa, par_numer, new DateTime(2024, 3, 1).AddHours(par_id), "Zamówienie 5", "Produkcja", "",
+                par_notatki, "Jan Wystawca", "Anna Zatwierdza", par_kontrahent, "1234567890", "ul. Polna 1, Kraków", "tel. 123", "Netto", par_razem, "Samochód");
+            for (int i = 0; i < par_pozycje.Length; i += 3)
             {
-                polaczenie.Open();
-                string nazwa = ParBaza.DokumentNazwa(par_symbol.Substring(0, 2)).Replace(par_symbol.Substring(0, 2), par_symbol);
-                Wykonaj(polaczenie, "INSERT INTO mag_dokumenty (dok_id, rej_id, symbol, nazwa, numer, data, podstawa, przeznaczenie, uwagi, notatki, " +
-                    "wystawil, zatwierdzil, kon_ukryj, kon_nazwa, kon_nip, kon_adres, kon_kontakt, ceny, razem, transport) " +
-                    "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, 0, ?, ?, ?, ?, ?, ?, ?)",
-                    par_id, par_rej, par_symbol, nazwa, par_numer, new DateTime(2024, 3, 1).AddHours(par_id), "Zamówienie 5", "Produkcja", "",
-                    par_notatki, "Jan Wystawca", "Anna Zatwierdza", par_kontrahent, "1234567890", "ul. Polna 1, Kraków", "tel. 123", "Netto", par_razem, "Samochód");
-                for (int i = 0; i < par_pozycje.Length; i += 3)
-                {
-                    Wykonaj(polaczenie, "INSERT INTO mag_dokumenty_pozycje (dok_id, rej_id, lp, ukryj, nazwa, ilosc, jm, cena, wartosc, stvat) VALUES (?, ?, ?, 0, ?, ?, 'szt', ?, ?, '23')",
-                        par_id, par_rej, i / 3 + 1, par_pozycje[i], par_pozycje[i + 1], par_pozycje[i + 2], (int)par_pozycje[i + 1] * (decimal)par_pozycje[i + 2]);
-                }
+                BazaTestowa.Sql("INSERT INTO mag_dokumenty_pozycje (dok_id, rej_id, lp, ukryj, nazwa, ilosc, jm, cena, wartosc, stvat) VALUES (?, ?, ?, 0, ?, ?, 'szt', ?, ?, '23')",
+                    par_id, par_rej, i / 3 + 1, par_pozycje[i], par_pozycje[i + 1], par_pozycje[i + 2], (int)par_pozycje[i + 1] * (decimal)par_pozycje[i + 2]);
             }
-        }
-
-        static void Wykonaj(OleDbConnection par_polaczenie, string par_sql, params object[] par_wartosci)
-        {
-            OleDbCommand komenda = new OleDbCommand(par_sql, par_polaczenie);
-            foreach (object w in par_wartosci)
-            {
-                komenda.Parameters.Add(new OleDbParameter("?", w));
-            }
-            komenda.ExecuteNonQuery();
         }
 
         // Drukuj w oknie głównym; w oknie wydruku szablon, parametry (nazwa, wartość, ...) i akcja

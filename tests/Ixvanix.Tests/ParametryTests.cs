@@ -31,6 +31,8 @@ namespace Ixvanix.Tests
         {
             string plikLogo = Path.Combine(Srodowisko.Katalog, "logo.png");
             using (Bitmap obraz = new Bitmap(20, 10)) obraz.Save(plikLogo, ImageFormat.Png);
+            // okno pliku pod Mono otwiera się na pulpicie; bez tego katalogu pokazuje komunikat błędu
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             using (karDOKUM okno = OknoZBaza())
             {
                 Srodowisko.Odpowiadaj<dlgParBaza>(dlg =>

@@ -72,17 +72,7 @@ namespace Ixvanix.Tests
             Assert.Equal(1, Lista.Rows.Count);
         }
 
-        // pierwsza wartość wyniku jako tekst; wartości przez parametry ?
-        static string Sql(string komenda, params object[] wartosci)
-        {
-            using (System.Data.OleDb.OleDbConnection polaczenie = new System.Data.OleDb.OleDbConnection(ParBaza.BazaConStr))
-            {
-                polaczenie.Open();
-                System.Data.OleDb.OleDbCommand polecenie = new System.Data.OleDb.OleDbCommand(komenda, polaczenie);
-                foreach (object w in wartosci) polecenie.Parameters.Add(new System.Data.OleDb.OleDbParameter("?", w));
-                return Convert.ToString(polecenie.ExecuteScalar(), System.Globalization.CultureInfo.InvariantCulture);
-            }
-        }
+        static string Sql(string komenda, params object[] wartosci) { return BazaTestowa.Sql(komenda, wartosci); }
 
         void Zaznacz(int wiersz)
         {
