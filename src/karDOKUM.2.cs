@@ -661,6 +661,9 @@ namespace Ixvanix
 
 		private void  gridPozycje_CellValueChanged(object sender, DataGridViewCellEventArgs e)
 		{
+			// Mono never raises CurrentCellDirtyStateChanged; a committed value comes here.
+			ObliczWiersz(e.RowIndex, e.ColumnIndex);
+			DokSumujPozycje();
 		}
 
 		private void DokPrzeliczWiersze()

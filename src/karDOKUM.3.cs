@@ -532,10 +532,10 @@ namespace Ixvanix
 
                 if (tblDok.Tag.ToString() == "nowy")
                 {
-                    // The number is written in a second UPDATE only when the field is read-only;
-                    // an editable number already went in with the INSERT.
+                    // The number is written again in a second UPDATE; an editable number, already
+                    // in the INSERT, is first checked against the register's other documents.
                     ParDok.dok_id = FunBaza.ExecuteInsertAutoIdLongInTrans(komenda_tekst, glebokie, polaczenie, transakcja);
-                    if (txtnumer.ReadOnly)
+                    if (txtnumer.ReadOnly || ParBaza.NumerEdycja)
                     {
                         komenda_tekst = "UPDATE mag_dokumenty SET numer = '@numer' WHERE dok_id = " + "" + ParDok.dok_id;
                         // With automatic numbering and no manual editing, the final number is
@@ -549,7 +549,7 @@ namespace Ixvanix
                         {
                             if (ParBaza.NumerEdycja)
                             {
-                                String edit_numer = FunBaza.ExecuteSelectStrInTrans("SELECT numer FROM mag_dokumenty WHERE rej_id = " + "" + ParDok.rej_id + " And numer = '" + FunSys.SqlText(txtnumer.Text) + "' ",
+                                String edit_numer = FunBaza.ExecuteSelectStrInTrans("SELECT numer FROM mag_dokumenty WHERE rej_id = " + "" + ParDok.rej_id + " And numer = '" + FunSys.SqlText(txtnumer.Text) + "' And dok_id <> " + ParDok.dok_id,
                                         "", polaczenie, transakcja);
                                 // A match means another document in this register already has this
                                 // number, so the whole insert is rolled back.

@@ -35,15 +35,21 @@ namespace Ixvanix.Tests
         DataGridView Pozycje { get { return K<DataGridView>("gridPozycje"); } }
         DataGridView Lista { get { return K<DataGridView>("gridKar"); } }
 
+        // pozycja wpisana jak przez użytkownika: w kontrolce edycji komórki, potem wyjście z komórki
         void Pozycja(string nazwa, string ilosc, string jm, string cena)
         {
-            int w = Pozycje.Rows.Add();
-            Pozycje.Rows[w].Cells["colPozNazwa"].Value = nazwa;
-            Pozycje.Rows[w].Cells["colPozIlosc"].Value = ilosc;
-            DataGridViewComboBoxCell kom = (DataGridViewComboBoxCell)Pozycje.Rows[w].Cells["colPozJm"];
-            if (jm != null && !kom.Items.Contains(jm)) kom.Items.Add(jm);
-            kom.Value = jm;
-            Pozycje.Rows[w].Cells["colPozCena"].Value = cena;
+            Pozycje.Focus();
+            int w = Pozycje.NewRowIndex;
+            string[] teksty = { nazwa, ilosc, jm, cena };
+            string[] kolumny = { "colPozNazwa", "colPozIlosc", "colPozJm", "colPozCena" };
+            for (int k = 0; k < 4; k++)
+            {
+                if (teksty[k] == null) continue;
+                Pozycje.CurrentCell = Pozycje.Rows[w].Cells[kolumny[k]];
+                Pozycje.BeginEdit(true);
+                Pozycje.EditingControl.Text = teksty[k];
+            }
+            Pozycje.CurrentCell = Pozycje.Rows[w].Cells["colPozLp"];
         }
 
         // nowy dokument z formularza: kontrahent, pozycje, notatki, uwagi; Zapisz
@@ -55,21 +61,41 @@ namespace Ixvanix.Tests
             K<TextBox>("txtuwagi").Text = "uwagi " + kontrahent;
             K<ComboBox>("cmbceny").Text = "Netto";
             foreach (string[] p in pozycje) Pozycja(p[0], p[1], p[2], p[3]);
-            Srodowisko.Wywolaj(okno, "DokPrzeliczWiersze");
             return Srodowisko.Komunikaty(DialogResult.OK, () => Klik("butZapisz_Click"));
         }
 
         [Fact]
         public void NowyDokument_ZapisanyZPozycjamiNotatkamiINumerem()
         {
-            Assert.Empty(Nowy("Hurtownia A", "notatka 1", new[] { "Śruba", "3", "szt", "2.50" }, new[] { "Nakrętka", "2", "szt", "1.25" }));
+            Assert.Empty(Nowy("Hurtownia A", "notatka 1", new[] { "Śruba", "10", "szt", "2.50" }, new[] { "Nakrętka", "4", "szt", "3.25" }));
 
             string numer = "1/" + DateTime.Today.ToString("MM") + "/" + DateTime.Today.ToString("yyyy");
             Assert.Equal(numer, Sql("SELECT numer FROM mag_dokumenty WHERE dok_id = ?", 1));
             Assert.Equal("notatka 1", Sql("SELECT notatki FROM mag_dokumenty WHERE dok_id = ?", 1));
-            Assert.Equal(10m, Convert.ToDecimal(Sql("SELECT razem FROM mag_dokumenty WHERE dok_id = ?", 1), System.Globalization.CultureInfo.InvariantCulture));
-            Assert.Equal("2", Sql("SELECT count(*) FROM mag_dokumenty_pozycje WHERE dok_id = ?", 1));
+            Assert.Equal(38m, Convert.ToDecimal(Sql("SELECT razem FROM mag_dokumenty WHERE dok_id = ?", 1), System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal(13m, Convert.ToDecimal(Sql("SELECT wartosc FROM mag_dokumenty_pozycje WHERE dok_id = ? And lp = ?", 1, 2), System.Globalization.CultureInfo.InvariantCulture));
             Assert.Equal(1, Lista.Rows.Count);
+            Assert.Equal(38m, Convert.ToDecimal(Lista.Rows[0].Cells["razem"].Value));
+
+            Zaznacz(0);
+            Srodowisko.Wywolaj(okno, "gridKar_CellDoubleClick", Lista, new DataGridViewCellEventArgs(2, 0));
+            Assert.Equal("podglad", K<TabControl>("tblDok").Tag);
+            Assert.Equal("Śruba 25|Nakrętka 13", string.Join("|", Pozycje.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["colPozNazwa"].Value + " " + Convert.ToDecimal(r.Cells["colPozWartosc"].Value).ToString("0.##"))));
+            Assert.Equal(38m.ToString("N2"), K<TextBox>("txtrazem").Text);
+        }
+
+        [Fact]
+        public void NowyDokument_NumerEdytowalny_OdrzucaNumerInnegoDokumentu()
+        {
+            FunBaza.ParametrZapisz("NumerEdycja", "1");
+            ParBaza.OdczytParam();
+            Assert.Empty(Nowy("A", "", new[] { "Śruba", "1", "szt", "1" }));
+            Klik("butKarNowy_Click");
+            K<TextBox>("txtkon_nazwa").Text = "B";
+            K<TextBox>("txtnumer").Text = Nr(1);
+            Pozycja("Śruba", "1", "szt", null);
+            Assert.Contains("istnieje w rejestrze", Srodowisko.Komunikaty(DialogResult.OK, () => Klik("butZapisz_Click")).Single());
+            Assert.Equal("1", Sql("SELECT count(*) FROM mag_dokumenty"));
         }
 
         static string Sql(string komenda, params object[] wartosci) { return BazaTestowa.Sql(komenda, wartosci); }
@@ -311,9 +337,9 @@ namespace Ixvanix.Tests
         public void Pozycje_WstawUsunWyzejNizej_LpOdNowa()
         {
             Klik("butKarNowy_Click");
-            Pozycja("A", "1", "szt", "1");
-            Pozycja("B", "1", "szt", "1");
-            Pozycja("C", "1", "szt", "1");
+            Pozycja("A", "1", "szt", null);
+            Pozycja("B", "1", "szt", null);
+            Pozycja("C", "1", "szt", null);
             Func<string> kolejnosc = () => string.Join(",", Pozycje.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                 .Select(r => r.Cells["colPozLp"].Value + "" + r.Cells["colPozNazwa"].Value));
             Pozycje.CurrentCell = Pozycje.Rows[1].Cells["colPozLp"];
