@@ -463,7 +463,10 @@ namespace Ixvanix
 
         private void butDrukuj_Click(object sender, EventArgs e)
         {
-            Dokument().Print();
+            PrintDocument dokument = Dokument();
+            // Mono rysuje strony już poziomo, a po EndPrint daje zadaniu CUPS landscape z DefaultPageSettings, które obraca strony od drugiej
+            dokument.EndPrint += (s, a) => dokument.DefaultPageSettings.Landscape = false;
+            dokument.Print();
         }
 
         private void butPdf_Click(object sender, EventArgs e)

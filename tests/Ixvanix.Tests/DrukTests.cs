@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -126,14 +127,17 @@ namespace Ixvanix.Tests
         }
 
         [Fact]
-        public void Dokument_NaDrukarke_PlikWKataloguCupsPdf()
+        public void Lista_NaDrukarke_StronyPoziomeZSumaNaOstatniej()
         {
             BazaTestowa.NowaSdf();
-            Dokument(1, 1, "PW", "12/03/2024", "Magazyn Główny", 30m, "", "Farba", 3, 10m);
+            for (int i = 1; i <= 60; i++)
+            {
+                Dokument(i, 1, "PW", i + "/03/2024", "Magazyn " + i, 10m, "");
+            }
             string katalog = KatalogCupsPdf();
             HashSet<string> byly = new HashSet<string>(Directory.Exists(katalog) ? Directory.GetFiles(katalog, "*.pdf") : new string[0]);
             karDOKUM okno = OknoTestowe.Otworz();
-            Drukuj(okno, "Dokument1", dlg => Srodowisko.Wywolaj(dlg, "butDrukuj_Click", null, EventArgs.Empty));
+            Drukuj(okno, "Kartoteka1", dlg => Srodowisko.Wywolaj(dlg, "butDrukuj_Click", null, EventArgs.Empty));
             okno.Close();
 
             // zadanie w kolejce, potem plik od cups-pdf
@@ -147,7 +151,13 @@ namespace Ixvanix.Tests
                 }
             }
             Assert.NotNull(plik);
-            Assert.Contains("Nr 12/03/2024", Uruchom("pdftotext", "\"" + plik + "\" -"));
+            string[] strony = Strony(plik);
+            Assert.Equal(3, strony.Length);
+            Assert.Contains("Razem", strony[2]);
+            Assert.Contains(600m.ToString("N2"), strony[2]);
+            Assert.Contains("Strona 3", strony[2]);
+            // strony poziome A4, nieobrócone
+            Assert.Equal(3, Regex.Matches(Uruchom("pdfinfo", "-f 1 -l 3 \"" + plik + "\""), @"841 x 59\d.*\n.*rot: +0\n").Count);
         }
 
         // dokument z pozycjami (nazwa, ilość, cena) w bazie otwartej przez FunBaza
