@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Runtime.InteropServices;
@@ -106,17 +107,23 @@ namespace Ixvanix
         {
             string podklucz = @"Wyglad\" + par_okno + " " + par_grid.Name;
             bool jest = false;
+            // kolumny przenoszone kolejno na koniec, od najmniejszego zapisanego indeksu: przypisanie
+            // DisplayIndex przesuwa inne kolumny, a Mono układa równe indeksy dowolnie, więc tam
+            // koniec to indeks spoza zakresu
+            SortedList<int, DataGridViewColumn> kolejnosc = new SortedList<int, DataGridViewColumn>();
             foreach (DataGridViewColumn kol in par_grid.Columns)
             {
                 string[] wartosc = FunReg.ProgSubKeyRead(podklucz, kol.Name, "").Split(';');
                 int indeks, szer;
                 if (wartosc.Length == 2 && int.TryParse(wartosc[0], out indeks) && int.TryParse(wartosc[1], out szer))
                 {
-                    if (indeks < par_grid.Columns.Count) kol.DisplayIndex = indeks;
+                    if (indeks < par_grid.Columns.Count) kolejnosc[indeks] = kol;
                     kol.Width = szer;
                     jest = true;
                 }
             }
+            int koniec = par_grid.Columns.Count - (Type.GetType("Mono.Runtime") != null ? 0 : 1);
+            foreach (DataGridViewColumn kol in kolejnosc.Values) kol.DisplayIndex = koniec;
             ParProg.WygladKartotekaUstaw = jest;
             return jest;
         }

@@ -373,15 +373,22 @@ namespace Ixvanix
             return pole as TextBoxBase;
         }
 
+        // pole i jego tekst sprzed Cofnij; Ponów przywraca ten tekst (pola w Mono pamiętają wiele
+        // kroków, więc drugie Undo cofa dalej zamiast ponowić)
+        private TextBoxBase cofniete_pole;
+        private string cofniety_tekst;
+
         private void undoToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            EdycjaPole()?.Undo();
+            cofniete_pole = EdycjaPole();
+            cofniety_tekst = cofniete_pole?.Text;
+            cofniete_pole?.Undo();
         }
 
         private void redoToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // TextBox pamięta jeden krok: ponowne cofnięcie przywraca cofniętą zmianę
-            EdycjaPole()?.Undo();
+            TextBoxBase pole = EdycjaPole();
+            if (pole != null && pole == cofniete_pole) pole.Text = cofniety_tekst;
         }
 
         private void cutToolStripMenuItem_Click(object sender, EventArgs e)

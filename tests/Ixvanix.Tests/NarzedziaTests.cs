@@ -192,7 +192,7 @@ namespace Ixvanix.Tests
                 f.Close();
             }, () => ((ToolStripMenuItem)Srodowisko.Pole(new karDOKUM(), "menuPomocProgram")).PerformClick());
 
-            Assert.StartsWith("Ixvanix " + typeof(karDOKUM).Assembly.GetName().Version.ToString(3), tekst);
+            Assert.StartsWith("Ixvanix " + typeof(karDOKUM).Assembly.GetName().Version.ToString(3) + "\n", tekst);
             Assert.Contains("Wersja programu: " + ParProg.ProgramWersja, tekst);
             Assert.Contains("Rodzaj: " + ParProg.LicencjaRodzaj, tekst);
             Assert.Contains("Nazwa: dokumenty.sdf", tekst);
@@ -209,7 +209,7 @@ namespace Ixvanix.Tests
         }
 
         [Fact]
-        public void EdycjaKopiujWklej_PrzenosiTekstDoPolaIKomorki()
+        public void EdycjaMenu_KopiujWklejDoPolaIKomorki_WytnijCofnijPonow()
         {
             using (karDOKUM okno = Okno())
             {
@@ -232,6 +232,15 @@ namespace Ixvanix.Tests
 
                 Assert.Equal("Zamówienie 12/2024", przeznaczenie.Text);
                 Assert.Contains(pozycje.Rows.Cast<DataGridViewRow>(), w => (string)w.Cells["colPozNazwa"].Value == "Zamówienie 12/2024");
+
+                // Wytnij, Cofnij, Ponów: znów tekst po wycięciu
+                przeznaczenie.Focus();
+                przeznaczenie.Select(0, 11);
+                menu("cutToolStripMenuItem");
+                menu("undoToolStripMenuItem");
+                Assert.Equal("Zamówienie 12/2024", przeznaczenie.Text);
+                menu("redoToolStripMenuItem");
+                Assert.Equal("12/2024", przeznaczenie.Text);
             }
         }
 

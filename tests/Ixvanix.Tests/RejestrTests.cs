@@ -262,10 +262,14 @@ namespace Ixvanix.Tests
             Assert.False(suma.Visible);
 
             Lista.Columns["kon_nazwa"].Width = 321;
+            Lista.Columns["kon_nazwa"].DisplayIndex = Lista.Columns["nazwa"].DisplayIndex;
+            Func<string> uklad = () => string.Join(",", Lista.Columns.Cast<DataGridViewColumn>().Select(k => k.Name + k.DisplayIndex + ":" + k.Width));
+            string zapisany = uklad();
             Srodowisko.Komunikaty(DialogResult.Yes, () => Klik("mnuKarWyglad_Click"));
             Filtr("kon_nazwa", "~", "a");
             okno.Close();
             okno = OknoTestowe.Otworz();
+            Assert.Equal(zapisany, uklad());
             Assert.Equal(321, Lista.Columns["kon_nazwa"].Width);
             Assert.Equal("Nazwa kontrahenta / Z magazynu", K<ToolStripComboBox>("cmbfiltr").Text);
             Assert.Equal("~", K<ToolStripDropDownButton>("cmbznak").Text);
