@@ -464,7 +464,8 @@ namespace Ixvanix
         private void butDrukuj_Click(object sender, EventArgs e)
         {
             PrintDocument dokument = Dokument();
-            // Mono rysuje strony już poziomo, a po EndPrint daje zadaniu CUPS landscape z DefaultPageSettings, które obraca strony od drugiej
+            // Mono rysuje strony już poziomo, a po EndPrint daje zadaniu CUPS opcję landscape
+            // z DefaultPageSettings, która obraca strony od drugiej
             dokument.EndPrint += (s, a) => dokument.DefaultPageSettings.Landscape = false;
             dokument.Print();
         }

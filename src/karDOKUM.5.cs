@@ -373,22 +373,23 @@ namespace Ixvanix
             return pole as TextBoxBase;
         }
 
-        // pole i jego tekst sprzed Cofnij; Ponów przywraca ten tekst (pola w Mono pamiętają wiele
-        // kroków, więc drugie Undo cofa dalej zamiast ponowić)
+        // pole i jego tekst przed i po Cofnij; Ponów przywraca tekst sprzed Cofnij, jeśli pole nie
+        // zmieniło się od tej pory (pola w Mono pamiętają wiele kroków, więc drugie Undo cofa dalej)
         private TextBoxBase cofniete_pole;
-        private string cofniety_tekst;
+        private string cofniety_tekst, tekst_po_cofnij;
 
         private void undoToolStripMenuItem_Click(object sender, EventArgs e)
         {
             cofniete_pole = EdycjaPole();
             cofniety_tekst = cofniete_pole?.Text;
             cofniete_pole?.Undo();
+            tekst_po_cofnij = cofniete_pole?.Text;
         }
 
         private void redoToolStripMenuItem_Click(object sender, EventArgs e)
         {
             TextBoxBase pole = EdycjaPole();
-            if (pole != null && pole == cofniete_pole) pole.Text = cofniety_tekst;
+            if (pole != null && pole == cofniete_pole && pole.Text == tekst_po_cofnij) pole.Text = cofniety_tekst;
         }
 
         private void cutToolStripMenuItem_Click(object sender, EventArgs e)
