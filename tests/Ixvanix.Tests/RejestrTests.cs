@@ -35,20 +35,22 @@ namespace Ixvanix.Tests
         DataGridView Pozycje { get { return K<DataGridView>("gridPozycje"); } }
         DataGridView Lista { get { return K<DataGridView>("gridKar"); } }
 
-        // pozycja wpisana jak przez użytkownika: w kontrolce edycji komórki, potem wyjście z komórki
-        void Pozycja(string nazwa, string ilosc, string jm, string cena)
+        // tekst wpisany jak przez użytkownika: w kontrolce edycji komórki
+        void Wpisz(int w, string kolumna, string tekst)
         {
             Pozycje.Focus();
+            Pozycje.CurrentCell = Pozycje.Rows[w].Cells[kolumna];
+            Pozycje.BeginEdit(true);
+            Pozycje.EditingControl.Text = tekst;
+        }
+
+        // pozycja wpisana w nowym wierszu, potem wyjście z komórki
+        void Pozycja(string nazwa, string ilosc, string jm, string cena)
+        {
             int w = Pozycje.NewRowIndex;
             string[] teksty = { nazwa, ilosc, jm, cena };
             string[] kolumny = { "colPozNazwa", "colPozIlosc", "colPozJm", "colPozCena" };
-            for (int k = 0; k < 4; k++)
-            {
-                if (teksty[k] == null) continue;
-                Pozycje.CurrentCell = Pozycje.Rows[w].Cells[kolumny[k]];
-                Pozycje.BeginEdit(true);
-                Pozycje.EditingControl.Text = teksty[k];
-            }
+            for (int k = 0; k < 4; k++) if (teksty[k] != null) Wpisz(w, kolumny[k], teksty[k]);
             Pozycje.CurrentCell = Pozycje.Rows[w].Cells["colPozLp"];
         }
 
@@ -124,10 +126,9 @@ namespace Ixvanix.Tests
             Srodowisko.Wywolaj(okno, "gridKon_CellDoubleClick", kon, new DataGridViewCellEventArgs(kon.Columns["kon_nazwa"].Index, 0));
             pro.Rows[0].Selected = true;
             Srodowisko.Wywolaj(okno, "gridPro_CellDoubleClick", pro, new DataGridViewCellEventArgs(pro.Columns["nazwa"].Index, 0));
-            Pozycje.EndEdit();
-            Pozycje.Rows[0].Cells["colPozIlosc"].Value = "4";
             K<ComboBox>("cmbceny").Text = "Netto";
-            Srodowisko.Wywolaj(okno, "DokPrzeliczWiersze");
+            Wpisz(0, "colPozIlosc", "4");
+            Pozycje.CurrentCell = Pozycje.Rows[0].Cells["colPozLp"];
             Assert.Empty(Srodowisko.Komunikaty(DialogResult.OK, () => Klik("butZapisz_Click")));
 
             Assert.Equal("Hurtownia A", Sql("SELECT kon_nazwa FROM mag_dokumenty WHERE dok_id = ?", 2));
