@@ -16,6 +16,10 @@ namespace Ixvanix
 {
     class FunProg
     {
+        // the summary row's handlers, kept so that the next showing removes them before adding
+        private static ScrollEventHandler suma_scroll;
+        private static DataGridViewColumnEventHandler suma_szerokosc;
+
         /// <summary>
         /// Toggles the summary row. It is built and shown when hidden or not yet docked, and hidden
         /// otherwise. gridK's horizontal offset and first visible row are read first and restored
@@ -78,10 +82,12 @@ namespace Ixvanix
                 // zmiana kopiowania kolumn
 
                 gridK.ScrollBars = ScrollBars.Vertical;
-                gridS.Scroll -= (sender, e) => gridS_Scroll(sender, e, gridS, gridK);
-                gridS.Scroll += (sender, e) => gridS_Scroll(sender, e, gridS, gridK);
-                gridK.ColumnWidthChanged -= (sender, e) => gridK_ColumnWidth(sender, e, gridS, gridK);
-                gridK.ColumnWidthChanged += (sender, e) => gridK_ColumnWidth(sender, e, gridS, gridK);
+                gridS.Scroll -= suma_scroll;
+                suma_scroll = (sender, e) => gridS_Scroll(sender, e, gridS, gridK);
+                gridS.Scroll += suma_scroll;
+                gridK.ColumnWidthChanged -= suma_szerokosc;
+                suma_szerokosc = (sender, e) => gridK_ColumnWidth(sender, e, gridS, gridK);
+                gridK.ColumnWidthChanged += suma_szerokosc;
                 gridS_UstawRozmiar(gridS, gridK);
                 gridS_Execute(gridS, gridK, kolumny, komenda);
                 gridS.Visible = true;

@@ -545,8 +545,10 @@ namespace Ixvanix
                     string par_ulica = rd["kon_adres"].ToString();
                     // The postcode and town share one line, separated by a space.
                     string par_miasto = rd["kon_kodpocz"].ToString() + " " + rd["kon_miasto"].ToString();
+                    rd.Close();
                     return RaportAdres(par_szablon, par_strona, grid, e, gfx, parrap, pardruk, par_nazwa, par_ulica, par_miasto);
                 }
+                rd.Close();
             }
 
             // The caller gets the inverse of dalej as the result of this page.
@@ -822,11 +824,13 @@ namespace Ixvanix
                 e.Graphics.DrawString(par_tekst, fontDrawText, brush, rect);
                 e.Graphics.ResetTransform();
             }
+            fontDrawText.Dispose();
+            brush.Dispose();
 
             //Ramka wokół adresata
             if (pokaz_ramki == "Tak")
             {
-                e.Graphics.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Blue), x, y, width, height);
+                e.Graphics.DrawRectangle(System.Drawing.Pens.Blue, x, y, width, height);
             }
         }
 
@@ -995,7 +999,7 @@ namespace Ixvanix
                     }
                     p_pytul2 = "Komisja likwidacyjna";
                     p_text2 = "";
-                    if (rd["kon_adres"].ToString().Length > 0)
+                    if (rd["kon_kontakt"].ToString().Length > 0 || rd["kon_adres"].ToString().Length > 0)
                     {
                         // For PL the contact field holds the chairman and the address field holds
                         // the members.
@@ -1152,6 +1156,7 @@ namespace Ixvanix
                     dalej = FunRapSys.DrukujText("Normal", 0, 100, 0, rd["notatki"].ToString(), e, gfx, dalej, lp);
                 }
             }
+            rd.Close();
 
             return !dalej;
         }

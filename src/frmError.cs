@@ -50,7 +50,7 @@ namespace Ixvanix
                     ex_opis = "Próba usunięcia rekordu zawierającego dane występujące w innych tablicach. Usunięcie rekordu będzie możliwe tylko wtedy, gdy dane pochodzące z tego rekordu nie będą występować w innych tablicach bazy.";
                 }
 
-                if (ex_blad.Source.ToString() == "Interop.WIA")
+                if (ex_blad.Source == "Interop.WIA")
                 {
                     if (ex_blad.Message.IndexOf("0x80210015") > 0)
                     {

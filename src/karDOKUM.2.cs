@@ -354,7 +354,7 @@ namespace Ixvanix
 			// blokowanie przycisków przy braku rekordu
 			if (gridKar.SelectedRows.Count > 0) 
 			{
-				butKarUsun.Enabled = false;
+				butKarUsun.Enabled = true;
 				butKarEdycja.Enabled = true;
 				butKarPodglad.Enabled = true;
 			}

@@ -49,6 +49,7 @@ namespace Ixvanix
             txtuwagi.Clear();
             txtnotatki.Clear();
             txtwystawil.Clear();
+            txtzatwierdzil.Clear();
             txttransport.Clear();
             txtrazem.Clear();
         }
@@ -62,9 +63,10 @@ namespace Ixvanix
             Cursor.Current = Cursors.WaitCursor;
             DokUstawEdycja(par_edycja);
             String komenda_tekst = "SELECT * FROM mag_dokumenty WHERE dok_id = " + "" + (par_dokid);
+            OleDbDataReader mag_dokumenty = null;
             try
             {
-                OleDbDataReader mag_dokumenty = FunBaza.ExecuteReader(komenda_tekst);
+                mag_dokumenty = FunBaza.ExecuteReader(komenda_tekst);
                 if (mag_dokumenty != null)
                 {
                     if (mag_dokumenty.Read())
@@ -74,9 +76,8 @@ namespace Ixvanix
                             cmbdokument.Enabled = true;
                             tblDok.Tag = "nowy";
                             tabDok.Text = "Nowy dokument";
-                            // A non-empty par_podstawa is overwritten below by the stored
-                            // podstawa, because the shared block after this one sets txtpodstawa
-                            // again.
+                            // A non-empty par_podstawa stands in place of the stored podstawa,
+                            // which the shared block below sets only when none is passed.
                             if (par_podstawa.Length > 0)
                             {
                                 txtpodstawa.Text = par_podstawa;
@@ -113,7 +114,9 @@ namespace Ixvanix
                                     "Błąd odczytu dokumentu", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 // Switches to a blank new document and stops, so the form does not
                                 // show a record it cannot save.
+                                mag_dokumenty.Close();
                                 butKarNowy_Click(null, EventArgs.Empty);
+                                Cursor.Current = Cursors.Default;
                                 return;
                             }
 
@@ -124,7 +127,7 @@ namespace Ixvanix
                             txtprzeznaczenie.Text = mag_dokumenty["przeznaczenie"].ToString();
                         }
                         txtkon_nip.Text = mag_dokumenty["kon_nip"].ToString();
-                        txtpodstawa.Text = mag_dokumenty["podstawa"].ToString();
+                        if (par_podstawa.Length == 0) txtpodstawa.Text = mag_dokumenty["podstawa"].ToString();
                         txtkon_nazwa.Text = mag_dokumenty["kon_nazwa"].ToString();
                         txtkon_adres.Text = mag_dokumenty["kon_adres"].ToString();
                         txtkon_kontakt.Text = mag_dokumenty["kon_kontakt"].ToString();
@@ -199,6 +202,7 @@ namespace Ixvanix
             }
             catch (Exception ex)
             {
+                if (mag_dokumenty != null) mag_dokumenty.Close();
                 FunSys.ErrorHandler(ex, "Błąd wczytywania dokumentu", komenda_tekst);
             }
             Cursor.Current = Cursors.Default;
@@ -614,9 +618,8 @@ namespace Ixvanix
                 int nowa_lp = 1;
                 foreach (DataGridViewRow rzadek in gridPozycje.Rows)
                 {
-                    // Only null is tested here, while validation skipped empty names as well; an
-                    // empty-name row that is not null would still be inserted.
-                    if (rzadek.Cells["colPozNazwa"].Value != null)
+                    // Rows with an empty name are skipped, as in the validation above.
+                    if (rzadek.Cells["colPozNazwa"].Value != null && rzadek.Cells["colPozNazwa"].Value.ToString().Length > 0)
                     {
                         komenda_tekst = "INSERT INTO mag_dokumenty_pozycje " +
                         "(dok_id, rej_id, lp, ukryj, nazwa, ilosc, jm, cena, wartosc, stvat) " +
@@ -659,9 +662,9 @@ namespace Ixvanix
                         FunSys.ErrorHandler(ex, "Błąd dodawania rekordu", komenda_tekst);
                         error_found = true;
                     }
-                    // Errors whose message has no "duplicate" in it are reported here, so one
-                    // exception can be reported twice.
-                    if (ex.Message.IndexOf("duplicate") < 0)
+                    // Errors whose message has no "duplicate" in it are reported here, unless the
+                    // rollback above already reported them.
+                    if (!error_found && ex.Message.IndexOf("duplicate") < 0)
                     {
                         FunSys.ErrorHandler(ex, "Błąd dodawania rekordu", komenda_tekst);
                         error_found = true;
@@ -723,6 +726,7 @@ namespace Ixvanix
             }
             if (!dok_rekord.Read())
             {
+                dok_rekord.Close();
                 return false;
             }
             String dok_numer = dok_rekord["numer"].ToString();
@@ -757,6 +761,9 @@ namespace Ixvanix
                 dal_komenda = "DELETE FROM mag_dokumenty WHERE dok_id = " + "" + par_dokid;
                 FunBaza.ExecuteNonQueryInTrans(dal_komenda, polaczenie, transakcja);
                 transakcja.Commit();
+                polaczenie.Close();
+                polaczenie.Dispose();
+                transakcja.Dispose();
                 // Refresh with 0: a deleted document has no row left to reselect.
                 KartotekaOdswiez(0);
                 gridKar_RowEnter(null, null);
@@ -764,7 +771,7 @@ namespace Ixvanix
             }
             catch (Exception ex)
             {
-                if (transakcja.Connection != null)
+                if (transakcja != null && transakcja.Connection != null)
                 {
                     transakcja.Rollback();
                 }

@@ -265,14 +265,17 @@ namespace Ixvanix
                         myTrans.Rollback();
                         FunSys.ErrorHandler(ex, "Błąd dodawania rekordu", mycmd);
                     }
-                    // A message containing "duplicate" is not reported a second time here; it is
-                    // still reported once above when the transaction could be rolled back.
-                    if (ex.Message.IndexOf("duplicate") < 0)
+                    // Without a rollback, a message containing "duplicate" is not reported; any
+                    // other error is reported once, here or above.
+                    else if (ex.Message.IndexOf("duplicate") < 0)
                     {
                         FunSys.ErrorHandler(ex, "Błąd dodawania rekordu", mycmd);
                     }
                 }
-                catch { }
+                // No transaction, or a failed rollback: the error has not been reported yet.
+                catch { FunSys.ErrorHandler(ex, "Błąd dodawania rekordu", mycmd); }
+                if (mycon != null) { mycon.Close(); mycon.Dispose(); }
+                if (myTrans != null) { myTrans.Dispose(); }
                 // Zero means the paste failed; the caller only refreshes the list for a positive
                 // id.
                 return 0;
@@ -344,8 +347,8 @@ namespace Ixvanix
         private void gridPozycje_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
             // The line menu opens only in edit mode, for read-only columns, and never for a KOR
-            // document.
-            if (e.Button == MouseButtons.Right & gridPozycje.Columns[e.ColumnIndex].ReadOnly & ParDok.edycja & ParDok.symbol != "KOR")
+            // document; a header (index -1) has no cell for it.
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && e.Button == MouseButtons.Right & gridPozycje.Columns[e.ColumnIndex].ReadOnly & ParDok.edycja & ParDok.symbol != "KOR")
             {
                 gridPozycje.CurrentCell = gridPozycje.Rows[e.RowIndex].Cells[e.ColumnIndex];
                 menuPozycje.Show(gridPozycje, gridPozycje.PointToClient(Cursor.Position));
@@ -569,7 +572,7 @@ namespace Ixvanix
         private void tabPozycje_DragDrop(object sender, DragEventArgs e)
         {
             gridPozycje.CurrentCell = gridPozycje.Rows[gridPozycje.Rows.Count - 1].Cells["colPozLp"];
-            WierszWstaw();
+            WierszWpiszProdukt(WierszWstaw());
         }
         private void gridPro_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {

@@ -28,12 +28,12 @@ namespace Ixvanix
             // info z filtrów
             par.filtr = "";
             // With filter text the description is "field sign value", for example "Numer", "=",
-            // "12" gives "Numer = 12". Otherwise only the field name is kept.
+            // "12" gives "Numer = 12". Otherwise only a chosen field's name is kept.
             if (txtfiltr.TextLength > 0)
             {
                 par.filtr = (cmbfiltr.Text + " " + cmbznak.Text + " " + txtfiltr.Text);
             }
-            else if (txtfiltr.Text != "(brak)")
+            else if (cmbfiltr.Text != "(brak)")
             {
                 par.filtr = cmbfiltr.Text;
             }
@@ -47,8 +47,8 @@ namespace Ixvanix
             par.rej_nrdo = "";
             par.menu_tag = "";
             Cursor.Current = Cursors.WaitCursor;
-            dlgDrukuj dr = new dlgDrukuj(this, par);
-            dr.ShowDialog(this);
+            using (dlgDrukuj dr = new dlgDrukuj(this, par))
+                dr.ShowDialog(this);
         }
 
         /// <summary>

@@ -140,6 +140,16 @@ namespace Ixvanix.Tests
             Assert.StartsWith("mailto:bledy@vendor.example?subject=B%C5%82%C4%85d%20programu%20", link);
             Assert.Contains("&body=Opis%20testowy%0D%0AAwaria%20testowa%0D%0A", link);
             Assert.Contains("SELECT%201", link);
+
+            // błąd nigdy nie rzucony: bez źródła i stosu, opis i komunikat pokazane
+            string opis = null;
+            Srodowisko.Odpowiadaj<frmError>(okno =>
+            {
+                opis = ((TextBox)Srodowisko.Pole(okno, "txtopis")).Text;
+                okno.Close();
+            }, () => FunSys.ErrorHandler(new InvalidOperationException("Awaria bez stosu"), "Opis testowy", ""));
+            Assert.Contains("Opis testowy", opis);
+            Assert.Contains("Awaria bez stosu", opis);
         }
 
         [Fact]
