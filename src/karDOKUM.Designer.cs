@@ -52,7 +52,7 @@ namespace Ixvanix
             this.labfiltr = new System.Windows.Forms.ToolStripLabel();
             this.cmbfiltr = new System.Windows.Forms.ToolStripComboBox();
             this.cmbznak = new System.Windows.Forms.ToolStripDropDownButton();
-            this.zmbznakrowna = new System.Windows.Forms.ToolStripMenuItem();
+            this.cmbznakrowna = new System.Windows.Forms.ToolStripMenuItem();
             this.cmbznakpodobna = new System.Windows.Forms.ToolStripMenuItem();
             this.txtfiltr = new System.Windows.Forms.ToolStripTextBox();
             this.butfiltruj = new System.Windows.Forms.ToolStripButton();
@@ -536,7 +536,7 @@ namespace Ixvanix
             // 
             this.cmbznak.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.cmbznak.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.zmbznakrowna,
+            this.cmbznakrowna,
             this.cmbznakpodobna});
             this.cmbznak.Image = ((System.Drawing.Image)(resources.GetObject("cmbznak.Image")));
             this.cmbznak.ImageTransparentColor = System.Drawing.Color.Magenta;
@@ -547,11 +547,11 @@ namespace Ixvanix
             this.cmbznak.ToolTipText = "Rodzaj porównania";
             this.cmbznak.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.cmbznak_DropDownItemClicked);
             // 
-            // zmbznakrowna
+            // cmbznakrowna
             // 
-            this.zmbznakrowna.Name = "zmbznakrowna";
-            this.zmbznakrowna.Size = new System.Drawing.Size(204, 22);
-            this.zmbznakrowna.Text = "=  - równa od lewej";
+            this.cmbznakrowna.Name = "cmbznakrowna";
+            this.cmbznakrowna.Size = new System.Drawing.Size(204, 22);
+            this.cmbznakrowna.Text = "=  - równa od lewej";
             // 
             // cmbznakpodobna
             // 

@@ -61,7 +61,7 @@ namespace Ixvanix {
 		private System.Windows.Forms.ToolStripLabel labfiltr;
 		private System.Windows.Forms.ToolStripComboBox cmbfiltr;
 		private System.Windows.Forms.ToolStripDropDownButton cmbznak;
-		private System.Windows.Forms.ToolStripMenuItem zmbznakrowna;
+		private System.Windows.Forms.ToolStripMenuItem cmbznakrowna;
 		private System.Windows.Forms.ToolStripMenuItem cmbznakpodobna;
 		private System.Windows.Forms.ToolStripTextBox txtfiltr;
 		private System.Windows.Forms.ToolStripButton butfiltruj;
