@@ -155,7 +155,7 @@ namespace Ixvanix
             this.butfiltrkon = new System.Windows.Forms.ToolStripButton();
             this.tabPro = new System.Windows.Forms.TabPage();
             this.gridPro = new System.Windows.Forms.DataGridView();
-            this.tooPro = new System.Windows.Forms.ToolStrip();
+            this.toolPro = new System.Windows.Forms.ToolStrip();
             this.toolStripLabel2 = new System.Windows.Forms.ToolStripLabel();
             this.cmbfiltrpro = new System.Windows.Forms.ToolStripComboBox();
             this.toolStripDropDownButton2 = new System.Windows.Forms.ToolStripDropDownButton();
@@ -198,7 +198,7 @@ namespace Ixvanix
             this.toolKon.SuspendLayout();
             this.tabPro.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.gridPro)).BeginInit();
-            this.tooPro.SuspendLayout();
+            this.toolPro.SuspendLayout();
             this.statMenu.SuspendLayout();
             this.menuPozycje.SuspendLayout();
             this.SuspendLayout();
@@ -1580,7 +1580,7 @@ namespace Ixvanix
             // tabPro
             // 
             this.tabPro.Controls.Add(this.gridPro);
-            this.tabPro.Controls.Add(this.tooPro);
+            this.tabPro.Controls.Add(this.toolPro);
             this.tabPro.Location = new System.Drawing.Point(4, 25);
             this.tabPro.Name = "tabPro";
             this.tabPro.Padding = new System.Windows.Forms.Padding(3);
@@ -1610,20 +1610,20 @@ namespace Ixvanix
             this.gridPro.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridPro_CellDoubleClick);
             this.gridPro.MouseMove += new System.Windows.Forms.MouseEventHandler(this.gridPro_MouseMove);
             // 
-            // tooPro
+            // toolPro
             // 
-            this.tooPro.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolPro.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripLabel2,
             this.cmbfiltrpro,
             this.toolStripDropDownButton2,
             this.txtfiltrpro,
             this.butfiltrpro});
-            this.tooPro.Location = new System.Drawing.Point(3, 3);
-            this.tooPro.Name = "tooPro";
-            this.tooPro.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-            this.tooPro.Size = new System.Drawing.Size(418, 25);
-            this.tooPro.TabIndex = 103;
-            this.tooPro.Text = "toolPro";
+            this.toolPro.Location = new System.Drawing.Point(3, 3);
+            this.toolPro.Name = "toolPro";
+            this.toolPro.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+            this.toolPro.Size = new System.Drawing.Size(418, 25);
+            this.toolPro.TabIndex = 103;
+            this.toolPro.Text = "toolPro";
             // 
             // toolStripLabel2
             // 
@@ -1797,8 +1797,8 @@ namespace Ixvanix
             this.tabPro.ResumeLayout(false);
             this.tabPro.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.gridPro)).EndInit();
-            this.tooPro.ResumeLayout(false);
-            this.tooPro.PerformLayout();
+            this.toolPro.ResumeLayout(false);
+            this.toolPro.PerformLayout();
             this.statMenu.ResumeLayout(false);
             this.statMenu.PerformLayout();
             this.menuPozycje.ResumeLayout(false);

@@ -125,7 +125,7 @@ namespace Ixvanix {
 		private System.Windows.Forms.ToolStripTextBox txtfiltrkon;
 		private System.Windows.Forms.ToolStripButton butfiltrkon;
 		private System.Windows.Forms.DataGridView gridPro;
-		private System.Windows.Forms.ToolStrip tooPro;
+		private System.Windows.Forms.ToolStrip toolPro;
 		private System.Windows.Forms.ToolStripLabel toolStripLabel2;
 		private System.Windows.Forms.ToolStripComboBox cmbfiltrpro;
 		private System.Windows.Forms.ToolStripDropDownButton toolStripDropDownButton2;
