@@ -109,7 +109,7 @@ namespace Ixvanix
             this.labbrutto = new System.Windows.Forms.Label();
             this.labceny = new System.Windows.Forms.Label();
             this.txtwystawil = new System.Windows.Forms.TextBox();
-            this.labuwagi = new System.Windows.Forms.Label();
+            this.labwystawil = new System.Windows.Forms.Label();
             this.panPrzyciski = new System.Windows.Forms.Panel();
             this.button1 = new System.Windows.Forms.Button();
             this.butAnuluj = new System.Windows.Forms.Button();
@@ -1071,7 +1071,7 @@ namespace Ixvanix
             this.panWystawil.Controls.Add(this.labbrutto);
             this.panWystawil.Controls.Add(this.labceny);
             this.panWystawil.Controls.Add(this.txtwystawil);
-            this.panWystawil.Controls.Add(this.labuwagi);
+            this.panWystawil.Controls.Add(this.labwystawil);
             this.panWystawil.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panWystawil.Location = new System.Drawing.Point(10, 427);
             this.panWystawil.Name = "panWystawil";
@@ -1148,14 +1148,14 @@ namespace Ixvanix
             this.txtwystawil.Size = new System.Drawing.Size(156, 20);
             this.txtwystawil.TabIndex = 32;
             // 
-            // labuwagi
+            // labwystawil
             // 
-            this.labuwagi.AutoSize = true;
-            this.labuwagi.Location = new System.Drawing.Point(-3, 8);
-            this.labuwagi.Name = "labuwagi";
-            this.labuwagi.Size = new System.Drawing.Size(51, 13);
-            this.labuwagi.TabIndex = 31;
-            this.labuwagi.Text = "Wystawił";
+            this.labwystawil.AutoSize = true;
+            this.labwystawil.Location = new System.Drawing.Point(-3, 8);
+            this.labwystawil.Name = "labwystawil";
+            this.labwystawil.Size = new System.Drawing.Size(51, 13);
+            this.labwystawil.TabIndex = 31;
+            this.labwystawil.Text = "Wystawił";
             // 
             // panPrzyciski
             // 

@@ -103,7 +103,7 @@ namespace Ixvanix {
 		private System.Windows.Forms.Label labkon_adres;
 		private System.Windows.Forms.Panel panWystawil;
 		private System.Windows.Forms.TextBox txtwystawil;
-		private System.Windows.Forms.Label labuwagi;
+		private System.Windows.Forms.Label labwystawil;
 		private System.Windows.Forms.TextBox txtrazem;
 		private System.Windows.Forms.Label labbrutto;
 		private System.Windows.Forms.Label labceny;
