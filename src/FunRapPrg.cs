@@ -207,7 +207,7 @@ namespace Ixvanix
 
         #endregion
 
-        #region Paremtry
+        #region Parametry
 
         /// <summary>
         /// The grid is rebuilt for the chosen mask, kind and template. Address parameters are
@@ -227,25 +227,25 @@ namespace Ixvanix
                     // For lists, "Kartoteka" comes first in the scope options. For addresses the
                     // order is reversed, with selected rows first. The prefix of the parameter
                     // name, @ or $, differs as well.
-                    FunRapSys.ParamertDodaj(grid, maska, "@dok_id", "Zakres drukowania", "Lista", "Kartoteka;Zaznaczone wiersze", "", "", parrap.rej_docs);
-                    FunRapSys.ParamertDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
+                    FunRapSys.ParametrDodaj(grid, maska, "@dok_id", "Zakres drukowania", "Lista", "Kartoteka;Zaznaczone wiersze", "", "", parrap.rej_docs);
+                    FunRapSys.ParametrDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
                 }
 
                 if (rodzaj == "Dokument")
                 {
-                    FunRapSys.ParamertDodaj(grid, maska, "kopie", "Oznaczenie egzemplarza", "Lista", "(brak);Oryginał;Kopia;Oryginał + Kopia", "(brak)", "", "");
+                    FunRapSys.ParametrDodaj(grid, maska, "kopie", "Oznaczenie egzemplarza", "Lista", "(brak);Oryginał;Kopia;Oryginał + Kopia", "(brak)", "", "");
 
                     if (szablon == "Dokument1")
                     {
-                        FunRapSys.ParamertDodaj(grid, maska, "notatki", "Drukuj notatki", "Tak/Nie", "", "Nie", "", "");
-                        FunRapSys.ParamertDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Wystawił;Wystawił, Zatwierdził;Wystawił, Zatwierdził, Dostarczył;Wystawił, Zatwierdził, Dostarczył, Przyjął", "Wystawił", "", "");
+                        FunRapSys.ParametrDodaj(grid, maska, "notatki", "Drukuj notatki", "Tak/Nie", "", "Nie", "", "");
+                        FunRapSys.ParametrDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Wystawił;Wystawił, Zatwierdził;Wystawił, Zatwierdził, Dostarczył;Wystawił, Zatwierdził, Dostarczył, Przyjął", "Wystawił", "", "");
                     }
 
                 }
 
                 if (rodzaj == "Adres")
                 {
-                    FunRapSys.ParamertDodaj(grid, maska, "$dok_id", "Zakres drukowania", "Lista", "Zaznaczone wiersze;Kartoteka", "", "", parrap.rej_docs);
+                    FunRapSys.ParametrDodaj(grid, maska, "$dok_id", "Zakres drukowania", "Lista", "Zaznaczone wiersze;Kartoteka", "", "", parrap.rej_docs);
                 }
 
             }
@@ -255,18 +255,18 @@ namespace Ixvanix
             //---------------------------------------------
             else if (maska == "RPZAK")
             {
-                FunRapSys.ParamertDodaj(grid, maska, "#r__nazwa", "Symbol rejestru", "Tekst[50]", "", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "#rej_numer", "Lp. rejestru", "Tekst[50]", "", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "#rej_data", "Data rejestracji", "Text[10]", "", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "#sd__symbol", "Symbol dokumentu", "Tekst[10]", "", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "#dok_numer", "Numer dokumentu", "Tekst[50]", "", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "#dok_data", "Data dokumentu", "Data", "", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "#dok_dotyczy", "Dotyczy", "Tekst[50]", "", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "#dok_uwagi", "Pole 2", "Tekst[50]", "", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "#u0__symbol", "Wprowadził (symbol)", "Tekst[10]", "", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "#do__symbol", "Dostawca (symbol)", "Tekst[10]", "", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "#u2__symbol", "Odbiorca (symbol)", "Tekst[10]", "", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "#r__nazwa", "Symbol rejestru", "Tekst[50]", "", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "#rej_numer", "Lp. rejestru", "Tekst[50]", "", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "#rej_data", "Data rejestracji", "Text[10]", "", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "#sd__symbol", "Symbol dokumentu", "Tekst[10]", "", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "#dok_numer", "Numer dokumentu", "Tekst[50]", "", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "#dok_data", "Data dokumentu", "Data", "", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "#dok_dotyczy", "Dotyczy", "Tekst[50]", "", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "#dok_uwagi", "Pole 2", "Tekst[50]", "", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "#u0__symbol", "Wprowadził (symbol)", "Tekst[10]", "", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "#do__symbol", "Dostawca (symbol)", "Tekst[10]", "", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "#u2__symbol", "Odbiorca (symbol)", "Tekst[10]", "", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
             }
 
             //---------------------------------------------
@@ -276,19 +276,19 @@ namespace Ixvanix
             {
                 if (rodzaj == "Dokument")
                 {
-                    FunRapSys.ParamertDodaj(grid, maska, "przedstawiciele", "Drukuj przedstawicieli kontrahenta", "Tak/Nie", "", "Tak", "", "");
-                    FunRapSys.ParamertDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
+                    FunRapSys.ParametrDodaj(grid, maska, "przedstawiciele", "Drukuj przedstawicieli kontrahenta", "Tak/Nie", "", "Tak", "", "");
+                    FunRapSys.ParametrDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
                 }
 
                 else if (rodzaj == "Kartoteka")
                 {
-                    FunRapSys.ParamertDodaj(grid, maska, "@s.kon_id", "Zakres drukowania", "Lista", "Kartoteka;Zaznaczone wiersze", "", "", parrap.rej_docs);
-                    FunRapSys.ParamertDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
+                    FunRapSys.ParametrDodaj(grid, maska, "@s.kon_id", "Zakres drukowania", "Lista", "Kartoteka;Zaznaczone wiersze", "", "", parrap.rej_docs);
+                    FunRapSys.ParametrDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
                 }
 
                 else if (rodzaj == "Adres")
                 {
-                    FunRapSys.ParamertDodaj(grid, maska, "$kon_id", "Zakres drukowania", "Lista", "Zaznaczone wiersze;Kartoteka", "", "", parrap.rej_docs);
+                    FunRapSys.ParametrDodaj(grid, maska, "$kon_id", "Zakres drukowania", "Lista", "Zaznaczone wiersze;Kartoteka", "", "", parrap.rej_docs);
                 }
 
             }
@@ -300,17 +300,17 @@ namespace Ixvanix
             {
                 if (rodzaj == "Dokument")
                 {
-                    FunRapSys.ParamertDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
+                    FunRapSys.ParametrDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
                 }
 
                 else if (rodzaj == "Kartoteka")
                 {
-                    FunRapSys.ParamertDodaj(grid, maska, "@s.przed_id", "Zakres drukowania", "Lista", "Kartoteka;Zaznaczone wiersze", "", "", parrap.rej_docs);
+                    FunRapSys.ParametrDodaj(grid, maska, "@s.przed_id", "Zakres drukowania", "Lista", "Kartoteka;Zaznaczone wiersze", "", "", parrap.rej_docs);
                 }
 
                 else if (rodzaj == "Adres")
                 {
-                    FunRapSys.ParamertDodaj(grid, maska, "$przed_id", "Zakres drukowania", "Lista", "Zaznaczone wiersze;Kartoteka", "", "", parrap.rej_docs);
+                    FunRapSys.ParametrDodaj(grid, maska, "$przed_id", "Zakres drukowania", "Lista", "Zaznaczone wiersze;Kartoteka", "", "", parrap.rej_docs);
                 }
             }
 
@@ -321,12 +321,12 @@ namespace Ixvanix
             {
                 if (rodzaj == "Dokument")
                 {
-                    FunRapSys.ParamertDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
+                    FunRapSys.ParametrDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
                 }
 
                 else if (rodzaj == "Kartoteka")
                 {
-                    FunRapSys.ParamertDodaj(grid, maska, "@s.user_id", "Zakres drukowania", "Lista", "Kartoteka;Zaznaczone wiersze", "", "", parrap.rej_docs);
+                    FunRapSys.ParametrDodaj(grid, maska, "@s.user_id", "Zakres drukowania", "Lista", "Kartoteka;Zaznaczone wiersze", "", "", parrap.rej_docs);
                 }
             }
 
@@ -337,10 +337,10 @@ namespace Ixvanix
             {
                 if (rodzaj == "Kartoteka")
                 {
-                    FunRapSys.ParamertDodaj(grid, maska, "@dok_id", "Zakres drukowania", "Lista", "Kartoteka;Zaznaczone wiersze", "", "", parrap.rej_docs);
+                    FunRapSys.ParametrDodaj(grid, maska, "@dok_id", "Zakres drukowania", "Lista", "Kartoteka;Zaznaczone wiersze", "", "", parrap.rej_docs);
                 }
 
-                FunRapSys.ParamertDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
             }
 
             //---------------------------------------------
@@ -348,7 +348,7 @@ namespace Ixvanix
             //---------------------------------------------
             else if (maska == "REJZAK" | maska == "DOKZAK" | maska == "USERS" | maska == "GRPREJZAK" | maska == "GRPUSERS")
             {
-                FunRapSys.ParamertDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
             }
 
             //---------------------------------------------
@@ -356,7 +356,7 @@ namespace Ixvanix
             //---------------------------------------------
             else if (maska == "STATREJ" | maska == "STATDOK" | maska == "STATUSERS")
             {
-                FunRapSys.ParamertDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "podpis", "Linia podpisu", "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
             }
 
             //---------------------------------------------
@@ -367,11 +367,11 @@ namespace Ixvanix
                 // GRAFUSERS has no document signature option; every other GRAF mask does.
                 if (maska != "GRAFUSERS")
                 {
-                    FunRapSys.ParamertDodaj(grid, maska, "rejestr", "Drukuj sygnaturę dokumentu", "Tak/Nie", "", "Tak", "", "");
+                    FunRapSys.ParametrDodaj(grid, maska, "rejestr", "Drukuj sygnaturę dokumentu", "Tak/Nie", "", "Tak", "", "");
                 }
 
-                FunRapSys.ParamertDodaj(grid, maska, "nazwa", "Drukuj nazwę załącznika", "Tak/Nie", "", "Tak", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "skala", "Zachowaj proporcje grafiki", "Tak/Nie", "", "Nie", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "nazwa", "Drukuj nazwę załącznika", "Tak/Nie", "", "Tak", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "skala", "Zachowaj proporcje grafiki", "Tak/Nie", "", "Nie", "", "");
             }
 
 
@@ -383,20 +383,20 @@ namespace Ixvanix
             {
                 // For these rows the default text sits in the options position, unlike the other
                 // parameters, where the default is the next argument.
-                FunRapSys.ParamertDodaj(grid, maska, "adresat", "Drukuj dane adresata", "Tak/Nie", "Tak", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "nadawca", "Drukuj dane nadawcy", "Tak/Nie", "Tak", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "oplata", "Drukuj sygnaturę opłaty", "Tak/Nie", "Nie", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "adresat", "Drukuj dane adresata", "Tak/Nie", "Tak", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "nadawca", "Drukuj dane nadawcy", "Tak/Nie", "Tak", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "oplata", "Drukuj sygnaturę opłaty", "Tak/Nie", "Nie", "", "", "");
                 // The offset is written as "X,Y" in millimetres; "0,0" keeps the automatic
                 // position.
-                FunRapSys.ParamertDodaj(grid, maska, "aprzes", "Adresat - przes. X,Y [mm] (0,0=auto)", "Tekst[10]", "0,0", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "afont", "Adresat - wielkość czcionki", "Lista", "(auto);10;12;14;16;18;22;26;32;48", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "nnazwa", "Nadawca - nazwa, adres\n(nowa linia - Shift+Enter)", "Tekst[255]", "", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "nprzes", "Nadawca - przes. X,Y [mm] (0,0=auto)", "Tekst[10]", "0,0", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "nfont", "Nadawca - wielkość czcionki", "Lista", "(auto);6;7;8;9;10;12;14;16;18", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "onazwa", "Opłata - tekst sygnatury\n(nowa linia - Shift+Enter)", "Tekst[255]", "", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "oprzes", "Opłata - przes. X,Y [mm] (0,0=auto)", "Tekst[10]", "0,0", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "ofont", "Opłata - wielkość czcionki", "Lista", "(auto);6;7;8;9;10;12;14;16;18", "", "", "");
-                FunRapSys.ParamertDodaj(grid, maska, "ramki", "Pokaż ramki tekstów", "Tak/Nie", "Nie", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "aprzes", "Adresat - przes. X,Y [mm] (0,0=auto)", "Tekst[10]", "0,0", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "afont", "Adresat - wielkość czcionki", "Lista", "(auto);10;12;14;16;18;22;26;32;48", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "nnazwa", "Nadawca - nazwa, adres\n(nowa linia - Shift+Enter)", "Tekst[255]", "", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "nprzes", "Nadawca - przes. X,Y [mm] (0,0=auto)", "Tekst[10]", "0,0", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "nfont", "Nadawca - wielkość czcionki", "Lista", "(auto);6;7;8;9;10;12;14;16;18", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "onazwa", "Opłata - tekst sygnatury\n(nowa linia - Shift+Enter)", "Tekst[255]", "", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "oprzes", "Opłata - przes. X,Y [mm] (0,0=auto)", "Tekst[10]", "0,0", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "ofont", "Opłata - wielkość czcionki", "Lista", "(auto);6;7;8;9;10;12;14;16;18", "", "", "");
+                FunRapSys.ParametrDodaj(grid, maska, "ramki", "Pokaż ramki tekstów", "Tak/Nie", "Nie", "", "", "");
             }
 
         }
@@ -902,7 +902,7 @@ namespace Ixvanix
                 string p_tytul_podstawa = "";
                 string p_tytul_przeznaczenie = "";
                 string p_tytul_transport = "";
-                string p_pytul2 = "";
+                string p_tytul2 = "";
                 string p_text2 = "";
                 // The first two letters of the document symbol choose the captions and the layout,
                 // so the symbol needs at least two characters. An unmatched prefix leaves every
@@ -931,7 +931,7 @@ namespace Ixvanix
                     {
                         p_text1 = p_text1 + "\r\n" + rd["kon_nip"].ToString();
                     }
-                    p_pytul2 = "Dokąd (wydział, oddział, dział)";
+                    p_tytul2 = "Dokąd (wydział, oddział, dział)";
                     p_text2 = "";
                     if (rd["kon_adres"].ToString().Length > 0)
                     {
@@ -953,7 +953,7 @@ namespace Ixvanix
                     {
                         p_text1 = p_text1 + "\r\n" + rd["kon_nip"].ToString();
                     }
-                    p_pytul2 = "Skąd (nazwa magazynu)";
+                    p_tytul2 = "Skąd (nazwa magazynu)";
                     p_text2 = "";
                     if (rd["kon_adres"].ToString().Length > 0)
                     {
@@ -975,7 +975,7 @@ namespace Ixvanix
                     {
                         p_text1 = p_text1 + "\r\n" + rd["kon_nip"].ToString();
                     }
-                    p_pytul2 = "Do (nazwa magazynu)";
+                    p_tytul2 = "Do (nazwa magazynu)";
                     p_text2 = "";
                     if (rd["kon_adres"].ToString().Length > 0)
                     {
@@ -997,7 +997,7 @@ namespace Ixvanix
                     {
                         p_text1 = p_text1 + "\r\n" + rd["kon_nip"].ToString();
                     }
-                    p_pytul2 = "Komisja likwidacyjna";
+                    p_tytul2 = "Komisja likwidacyjna";
                     p_text2 = "";
                     if (rd["kon_kontakt"].ToString().Length > 0 || rd["kon_adres"].ToString().Length > 0)
                     {
@@ -1026,7 +1026,7 @@ namespace Ixvanix
                     // The right column is printed from the saved top. The greater of the two
                     // column bottoms is then kept so the next section starts below the taller one.
                     FunRapSys.wsp_y = sekcja2;
-                    dalej = FunRapSys.DrukujText("Sekcja", 50, 50, 0, p_pytul2, e, gfx, dalej, lp++);
+                    dalej = FunRapSys.DrukujText("Sekcja", 50, 50, 0, p_tytul2, e, gfx, dalej, lp++);
                     dalej = FunRapSys.DrukujText("Duza", 50, 50, 0, p_text2, e, gfx, dalej, lp++);
 
                     if (sekcja > FunRapSys.wsp_y)
@@ -1227,7 +1227,7 @@ namespace Ixvanix
         {
             string par_kogo;
             System.Collections.Generic.List<string> Podpisy;
-            System.Collections.Generic.List<string> paramteryPodpisow;
+            System.Collections.Generic.List<string> parametryPodpisow;
 
             // Once printing has been stopped, no signature is drawn and the stop is passed on.
             if (par_dalej == false)
@@ -1252,61 +1252,61 @@ namespace Ixvanix
             // other.
             if (par_symdok.Length > 0)
             {
-                paramteryPodpisow = new System.Collections.Generic.List<string>(par_kogo.Split(','));
+                parametryPodpisow = new System.Collections.Generic.List<string>(par_kogo.Split(','));
                 Podpisy = new System.Collections.Generic.List<string>();
                 Podpisy.Add(par_nazwisko1);
-                var paramteryTekstowe = new System.Collections.Generic.List<string>();
-                paramteryTekstowe.Add("Wystawił");
+                var parametryTekstowe = new System.Collections.Generic.List<string>();
+                parametryTekstowe.Add("Wystawił");
                 int szerokoscPodpisu = 100;
 
                 // A single signature takes 30% of the width; two or more use the full width.
-                if (paramteryPodpisow.Count <= 1)
+                if (parametryPodpisow.Count <= 1)
                 {
                     szerokoscPodpisu = 30;
                 }
 
-                if (paramteryPodpisow.Count >= 2)
+                if (parametryPodpisow.Count >= 2)
                 {
                     szerokoscPodpisu = 100;
                     Podpisy.Add(par_nazwisko2);
-                    paramteryTekstowe.Add("Zatwierdził");
+                    parametryTekstowe.Add("Zatwierdził");
                 }
 
-                if (paramteryPodpisow.Count >= 3)
+                if (parametryPodpisow.Count >= 3)
                 {
                     Podpisy.Add("");
                     // IndexOf matches PZ or ZW anywhere in the symbol, not only as its prefix.
                     if (par_symdok.IndexOf("PZ") >= 0)
                     {
-                        paramteryTekstowe.Add("Dostarczył");
+                        parametryTekstowe.Add("Dostarczył");
                     }
                     else if (par_symdok.IndexOf("ZW") >= 0)
                     {
-                        paramteryTekstowe.Add("Zwrócił");
+                        parametryTekstowe.Add("Zwrócił");
                     }
                     else
                     {
-                        paramteryTekstowe.Add("Wydał");
+                        parametryTekstowe.Add("Wydał");
                     }
                 }
 
-                if (paramteryPodpisow.Count >= 4)
+                if (parametryPodpisow.Count >= 4)
                 {
                     Podpisy.Add("");
                     if (par_symdok.IndexOf("PZ") >= 0)
                     {
-                        paramteryTekstowe.Add("Przyjął");
+                        parametryTekstowe.Add("Przyjął");
                     }
                     else if (par_symdok.IndexOf("ZW") >= 0)
                     {
-                        paramteryTekstowe.Add("Odebrał");
+                        parametryTekstowe.Add("Odebrał");
                     }
                     else
                     {
-                        paramteryTekstowe.Add("Pobrał");
+                        parametryTekstowe.Add("Pobrał");
                     }
                 }
-                par_dalej = FunRapSys.DrukujPodpis(0, szerokoscPodpisu, Podpisy, paramteryTekstowe, e, gfx, par_dalej, par_lp++);
+                par_dalej = FunRapSys.DrukujPodpis(0, szerokoscPodpisu, Podpisy, parametryTekstowe, e, gfx, par_dalej, par_lp++);
             }
             else
             {
@@ -1314,16 +1314,16 @@ namespace Ixvanix
                 // parts. An option with more parts prints nothing.
                 Podpisy = new System.Collections.Generic.List<string>();
                 Podpisy.Add(par_nazwisko1);
-                paramteryPodpisow = new System.Collections.Generic.List<string>(par_kogo.Split(','));
-                if (paramteryPodpisow.Count == 1)
+                parametryPodpisow = new System.Collections.Generic.List<string>(par_kogo.Split(','));
+                if (parametryPodpisow.Count == 1)
                 {
                     // Unlike the other calls, lp is not advanced after this single signature.
-                    par_dalej = FunRapSys.DrukujPodpis(0, 30, Podpisy, paramteryPodpisow, e, gfx, par_dalej, par_lp);
+                    par_dalej = FunRapSys.DrukujPodpis(0, 30, Podpisy, parametryPodpisow, e, gfx, par_dalej, par_lp);
                 }
-                else if (paramteryPodpisow.Count == 2)
+                else if (parametryPodpisow.Count == 2)
                 {
                     Podpisy.Add("");
-                    par_dalej = FunRapSys.DrukujPodpis(0, 100, Podpisy, paramteryPodpisow, e, gfx, par_dalej, par_lp++);
+                    par_dalej = FunRapSys.DrukujPodpis(0, 100, Podpisy, parametryPodpisow, e, gfx, par_dalej, par_lp++);
                 }
             }
 

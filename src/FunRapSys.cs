@@ -61,7 +61,7 @@ namespace Ixvanix
         /// Wiersz siatki parametrów: kolumny nazwa, opis, wartość, rodzaj, dane. Wartość: podana,
         /// albo domyślna, albo pierwsza z opcji; Lista i Tak/Nie wybiera się z listy.
         /// </summary>
-        public static void ParamertDodaj(DataGridView grid, string par_maska, string par_nazwa, string par_opis, string par_rodzaj, string par_opcje, string par_domyslna, string par_wartosc, string par_dane)
+        public static void ParametrDodaj(DataGridView grid, string par_maska, string par_nazwa, string par_opis, string par_rodzaj, string par_opcje, string par_domyslna, string par_wartosc, string par_dane)
         {
             string wartosc = par_wartosc.Length > 0 ? par_wartosc : par_domyslna.Length > 0 ? par_domyslna : par_opcje.Split(';')[0];
             DataGridViewCell komorka;
