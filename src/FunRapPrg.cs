@@ -1434,25 +1434,25 @@ namespace Ixvanix
             // prints "2 MB".
             if (par_pole == "#rozmiar_pliku")
             {
-                Int64 long1 = System.Convert.ToInt64(rdpar["rozmiar"]);
-                long1 = long1 * 1024;
-                if (long1 > 1073741824)
+                Int64 rozmiar = System.Convert.ToInt64(rdpar["rozmiar"]);
+                rozmiar = rozmiar * 1024;
+                if (rozmiar > 1073741824)
                 {
-                    w = Math.Round((double)(long1 / 1024f / 1024f / 1024f), 2).ToString() + " GB";
+                    w = Math.Round(rozmiar / 1024f / 1024f / 1024f, 2).ToString() + " GB";
                 }
-                else if (long1 > 1048576)
+                else if (rozmiar > 1048576)
                 {
-                    w = Math.Round((double)(long1 / 1024f / 1024f), 2).ToString() + " MB";
+                    w = Math.Round(rozmiar / 1024f / 1024f, 2).ToString() + " MB";
                 }
-                else if (long1 > 1024)
+                else if (rozmiar > 1024)
                 {
-                    w = (Math.Round((double)(long1 / 1024f), 2).ToString() + " kB");
+                    w = (Math.Round(rozmiar / 1024f, 2).ToString() + " kB");
                 }
                 else
                 {
                     // Only a stored size of 0 or 1 reaches this branch, because any larger value
                     // times 1024 exceeds 1024.
-                    w = long1.ToString() + " B";
+                    w = rozmiar.ToString() + " B";
                 }
             }
             else if (par_pole.StartsWith("#strej", StringComparison.Ordinal))
@@ -1470,7 +1470,7 @@ namespace Ixvanix
 
 
             // Zliczenie wpisów ze względu na datę
-            DateTime RejData001;
+            DateTime dzien;
             DateTime dt;
             // The suffix picks the period: d is today, d1 yesterday, t this week, t1 last week, m
             // this month, m1 last month, r this year, r1 last year. The prefix has already chosen
@@ -1479,51 +1479,49 @@ namespace Ixvanix
             {
                 // The "s" format writes a sortable date such as 2000-01-31T00:00:00, compared
                 // against rej_data as text inside the query.
-                where_data = " And rej_data = '" + Convert.ToDateTime(DateTime.Today).ToString("s") + "'";
+                where_data = " And rej_data = '" + DateTime.Today.ToString("s") + "'";
                 sqlkom = "SELECT count(*) FROM zak_dokumenty WHERE " + where_rej + where_data;
                 w = FunBaza.ExecuteSelectStr(sqlkom, "");
             }
             else if (par_pole == "#stdok_d1" | par_pole == "#stuser_d1" | par_pole == "#strej_d1")
             {
-                RejData001 = DateTime.Today;
-                RejData001 = RejData001.AddDays(-1.0);
-                where_data = " And rej_data = '" + Convert.ToDateTime(RejData001).ToString("s") + "'";
+                dzien = DateTime.Today;
+                dzien = dzien.AddDays(-1.0);
+                where_data = " And rej_data = '" + dzien.ToString("s") + "'";
                 sqlkom = "SELECT count(*) FROM zak_dokumenty WHERE " + where_rej + where_data;
                 w = FunBaza.ExecuteSelectStr(sqlkom, "");
             }
             else if (par_pole == "#stdok_t" | par_pole == "#stuser_t" | par_pole == "#strej_t")
             {
-                RejData001 = DateTime.Today;
+                dzien = DateTime.Today;
                 // This steps back to the Monday of the current week, which is today when today is
                 // Monday. For example, a Wednesday goes back two days.
-                while (RejData001.DayOfWeek != DayOfWeek.Monday)
+                while (dzien.DayOfWeek != DayOfWeek.Monday)
                 {
-                    RejData001 = RejData001.AddDays(-1.0);
+                    dzien = dzien.AddDays(-1.0);
                 }
-                where_data = " And rej_data >= '" + Convert.ToDateTime(RejData001).ToString("s") + "'";
+                where_data = " And rej_data >= '" + dzien.ToString("s") + "'";
                 sqlkom = "SELECT count(*) FROM zak_dokumenty WHERE " + where_rej + where_data;
                 w = FunBaza.ExecuteSelectStr(sqlkom, "");
             }
             else if (par_pole == "#stdok_t1" | par_pole == "#stuser_t1" | par_pole == "#strej_t1")
             {
-                RejData001 = DateTime.Today;
-                while (RejData001.DayOfWeek != DayOfWeek.Monday)
+                dzien = DateTime.Today;
+                while (dzien.DayOfWeek != DayOfWeek.Monday)
                 {
-                    RejData001 = RejData001.AddDays(-1.0);
+                    dzien = dzien.AddDays(-1.0);
                 }
                 // The previous week runs from the Monday seven days earlier to the Sunday just
                 // before this week's Monday, inclusive.
-                dt = RejData001.AddDays(-7.0);
-                DateTime datetime = RejData001.AddDays(-1.0);
-                where_data = " And rej_data >= '" + Convert.ToDateTime(dt).ToString("s") + "' And rej_data <= '" + Convert.ToDateTime(datetime).ToString("s") + "'";
+                dt = dzien.AddDays(-7.0);
+                where_data = " And rej_data >= '" + dt.ToString("s") + "' And rej_data <= '" + dzien.AddDays(-1.0).ToString("s") + "'";
                 sqlkom = "SELECT count(*) FROM zak_dokumenty WHERE " + where_rej + where_data;
                 w = FunBaza.ExecuteSelectStr(sqlkom, "");
             }
             else if (par_pole == "#stdok_m" | par_pole == "#stuser_m" | par_pole == "#strej_m")
             {
-                DateTime dt1 = DateTime.Today;
-                dt = new DateTime(dt1.Year, DateTime.Today.Month, 1);
-                where_data = " And rej_data >= '" + Convert.ToDateTime(dt).ToString("s") + "'";
+                dt = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+                where_data = " And rej_data >= '" + dt.ToString("s") + "'";
                 sqlkom = "SELECT count(*) FROM zak_dokumenty WHERE " + where_rej + where_data;
                 w = FunBaza.ExecuteSelectStr(sqlkom, "");
             }
@@ -1532,21 +1530,18 @@ namespace Ixvanix
                 // The previous month runs from the first day of last month to the last day of last
                 // month. Both bounds come from the first of the current month, so January
                 // correctly reaches back to December of the prior year.
-                DateTime dt1 = DateTime.Today;
-                DateTime dt2 = new DateTime(dt1.Year, DateTime.Today.Month, 1);
+                DateTime dt2 = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
                 DateTime dt3 = dt2.AddMonths(-1);
-                DateTime dt4 = DateTime.Today;
-                DateTime dt5 = new DateTime(dt4.Year, DateTime.Today.Month, 1);
+                DateTime dt5 = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
                 DateTime dt6 = dt5.AddDays(-1.0);
-                where_data = " And rej_data >= '" + Convert.ToDateTime(dt3).ToString("s") + "' And rej_data <= '" + Convert.ToDateTime(dt6).ToString("s") + "'";
+                where_data = " And rej_data >= '" + dt3.ToString("s") + "' And rej_data <= '" + dt6.ToString("s") + "'";
                 sqlkom = "SELECT count(*) FROM zak_dokumenty WHERE " + where_rej + where_data;
                 w = FunBaza.ExecuteSelectStr(sqlkom, "");
             }
             else if (par_pole == "#stdok_r" | par_pole == "#stuser_r" | par_pole == "#strej_r")
             {
-                DateTime dt1 = DateTime.Today;
-                dt = new DateTime(dt1.Year, 1, 1);
-                where_data = " And rej_data >= '" + Convert.ToDateTime(dt).ToString("s") + "'";
+                dt = new DateTime(DateTime.Today.Year, 1, 1);
+                where_data = " And rej_data >= '" + dt.ToString("s") + "'";
                 sqlkom = "SELECT count(*) FROM zak_dokumenty WHERE " + where_rej + where_data;
                 w = FunBaza.ExecuteSelectStr(sqlkom, "");
             }
@@ -1554,13 +1549,11 @@ namespace Ixvanix
             {
                 // The previous year runs from 1 January to 31 December of last year, built from 1
                 // January of the current year.
-                DateTime dt1 = DateTime.Today;
-                DateTime dt2 = new DateTime(dt1.Year, 1, 1);
+                DateTime dt2 = new DateTime(DateTime.Today.Year, 1, 1);
                 DateTime dt3 = dt2.AddYears(-1);
-                DateTime dt4 = DateTime.Today;
-                DateTime dt5 = new DateTime(dt4.Year, 1, 1);
+                DateTime dt5 = new DateTime(DateTime.Today.Year, 1, 1);
                 DateTime dt6 = dt5.AddDays(-1.0);
-                where_data = " And rej_data >= '" + Convert.ToDateTime(dt3).ToString("s") + "' And rej_data <= '" + Convert.ToDateTime(dt6).ToString("s") + "'";
+                where_data = " And rej_data >= '" + dt3.ToString("s") + "' And rej_data <= '" + dt6.ToString("s") + "'";
                 sqlkom = "SELECT count(*) FROM zak_dokumenty WHERE " + where_rej + where_data;
                 w = FunBaza.ExecuteSelectStr(sqlkom, "");
             }
