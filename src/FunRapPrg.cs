@@ -195,10 +195,10 @@ namespace Ixvanix
 
         }
 
-        private static void DodajSzablon(ListView lista, string par_maska, string par_rodzaj, string par_orientacja, string par_nazwa)
+        private static void DodajSzablon(ListView lista, string par_szablon, string par_rodzaj, string par_orientacja, string par_nazwa)
         {
             ListViewItem it = new ListViewItem();
-            it.Tag = par_maska;
+            it.Tag = par_szablon;
             it.Text = par_rodzaj;
             it.SubItems.Add(par_nazwa);
             it.SubItems.Add(par_orientacja);
@@ -423,7 +423,7 @@ namespace Ixvanix
                     // The offset is entered in millimetres and converted to hundredths of an inch,
                     // the unit of the print page coordinates: mm / 25.4 * 100. For example, 10 mm
                     // gives 39.37, which rounds to 39.
-                    przespion = (Int32)Math.Round((double)(przespion / 25.4f * 100f));
+                    przespion = (Int32)Math.Round(przespion / 25.4f * 100f);
                 }
             }
 
@@ -575,18 +575,10 @@ namespace Ixvanix
 
 
             //Szerokość i wysokość strony
-            var bndGraphics1 = e.PageSettings.PrintableArea;
-            System.Drawing.Point points1 = Point.Round(bndGraphics1.Location);
-            int printableAreaLocationLeft = points1.X;
-            var bndGraphics2 = e.PageSettings.PrintableArea;
-            System.Drawing.Point points2 = Point.Round(bndGraphics2.Location);
-            int printableAreaLocationTop = points2.Y;
-            var absBndGraphics1 = e.PageSettings.PrintableArea;
-            System.Drawing.Size sizePrintableArea = absBndGraphics1.Size.ToSize();
-            int printableAreaSizeWidth = sizePrintableArea.Width;
-            var absBndGraphics2 = e.PageSettings.PrintableArea;
-            System.Drawing.Size sizePrintableArea2 = absBndGraphics2.Size.ToSize();
-            int printableAreaSizeHeight = sizePrintableArea2.Height;
+            int printableAreaLocationLeft = Point.Round(e.PageSettings.PrintableArea.Location).X;
+            int printableAreaLocationTop = Point.Round(e.PageSettings.PrintableArea.Location).Y;
+            int printableAreaSizeWidth = e.PageSettings.PrintableArea.Size.ToSize().Width;
+            int printableAreaSizeHeight = e.PageSettings.PrintableArea.Size.ToSize().Height;
 
 
 
@@ -733,20 +725,20 @@ namespace Ixvanix
             //=========================================
 
             //Obsługa przesunięcia okna adresata dodatkowego (albo domyślnego ->0,0)
-            Int32 liczba_przec;
+            Int32 poz_przec;
             Int32 przesun_wart;
             var par_przesuniecie_tmp = par_przesuniecie; //nie zmieniać parametru przekazanego
             // "0,0" and an empty value both mean automatic placement, so the defaults computed by
             // the caller are kept.
             if ((par_przesuniecie_tmp.Length > 0) & (par_przesuniecie_tmp != "0,0"))
             {
-                liczba_przec = par_przesuniecie_tmp.IndexOf(",");
+                poz_przec = par_przesuniecie_tmp.IndexOf(",");
                 // Both parts are read only when a comma follows at least one character; ",5" or
                 // "5" keeps both defaults.
-                if (liczba_przec > 0)
+                if (poz_przec > 0)
                 {
                     przesun_wart = 0;
-                    if (Int32.TryParse(par_przesuniecie_tmp.Substring(0, liczba_przec), out przesun_wart))
+                    if (Int32.TryParse(par_przesuniecie_tmp.Substring(0, poz_przec), out przesun_wart))
                     {
                         // Only a positive value replaces the default position; 0 or a negative
                         // number keeps the automatic one.
@@ -754,15 +746,15 @@ namespace Ixvanix
                         {
                             // Millimetres become hundredths of an inch, as for the page offset.
                             // For example, 50 mm gives 196.85, which rounds to 197.
-                            okno_adres_przes_lewo = (Int32)Math.Round((double)(przesun_wart / 25.4f * 100f));
+                            okno_adres_przes_lewo = (Int32)Math.Round(przesun_wart / 25.4f * 100f);
                         }
                     }
                     przesun_wart = 0;
-                    if (Int32.TryParse(par_przesuniecie_tmp.Substring(liczba_przec + 1), out przesun_wart))
+                    if (Int32.TryParse(par_przesuniecie_tmp.Substring(poz_przec + 1), out przesun_wart))
                     {
                         if (przesun_wart > 0)
                         {
-                            okno_adres_przes_gora = (Int32)Math.Round((double)(przesun_wart / 25.4f * 100f));
+                            okno_adres_przes_gora = (Int32)Math.Round(przesun_wart / 25.4f * 100f);
                         }
                     }
                 }
@@ -803,7 +795,7 @@ namespace Ixvanix
                 width = okno_adres_szer;
                 height = okno_adres_wys;
                 rect = new Rectangle(x, y, width, height);
-                fontDrawText = new System.Drawing.Font(ParBaza.RaportFont, (float)font_size, FontStyle.Regular, GraphicsUnit.Point);
+                fontDrawText = new System.Drawing.Font(ParBaza.RaportFont, font_size, FontStyle.Regular, GraphicsUnit.Point);
                 brush = new SolidBrush(Color.Black);
                 e.Graphics.DrawString(par_tekst, fontDrawText, brush, rect);
             }
@@ -813,7 +805,7 @@ namespace Ixvanix
                 // The text is drawn through a 90 degree rotation about the window corner. The
                 // transform is reset afterwards so later drawing on the page is not rotated.
                 rect = new Rectangle(x + okno_adres_wys, y, okno_adres_szer, okno_adres_wys);
-                fontDrawText = new System.Drawing.Font(ParBaza.RaportFont, (float)font_size, FontStyle.Regular, GraphicsUnit.Point);
+                fontDrawText = new System.Drawing.Font(ParBaza.RaportFont, font_size, FontStyle.Regular, GraphicsUnit.Point);
                 brush = new SolidBrush(Color.Black);
                 e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                 e.Graphics.TranslateTransform(rect.X, rect.Y);
