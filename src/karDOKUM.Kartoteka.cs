@@ -573,12 +573,12 @@ namespace Ixvanix
 
 		private void gridPozycje_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
 		{
-			ComboBox panel = e.Control as ComboBox;
-			if (panel != null)
+			ComboBox combo = e.Control as ComboBox;
+			if (combo != null)
 			{
 				// In column 3 the combo box is switched to DropDown, so values not on the list can
 				// be typed in.
-				if (gridPozycje.CurrentCell.ColumnIndex == 3) panel.DropDownStyle = ComboBoxStyle.DropDown;
+				if (gridPozycje.CurrentCell.ColumnIndex == 3) combo.DropDownStyle = ComboBoxStyle.DropDown;
 			}
 			else if (gridPozycje.Columns[gridPozycje.CurrentCell.ColumnIndex].DefaultCellStyle.Format.IndexOf("N") == 0)
 			{
@@ -603,7 +603,7 @@ namespace Ixvanix
 		private void gridPozycje_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
 		{
 			// ta procedura tylko dla comboboxów - wprowadzanie nowych wartości i dalej weryfikacja poprawności w DokArtykulWalidacja()
-			if ((object) gridPozycje.Rows[e.RowIndex].Cells[e.ColumnIndex].GetType() == (object) typeof(DataGridViewComboBoxCell) )
+			if (gridPozycje.Rows[e.RowIndex].Cells[e.ColumnIndex].GetType() == typeof(DataGridViewComboBoxCell))
 			{
 				if (gridPozycje.CurrentCell.IsInEditMode)
 				{
@@ -620,7 +620,7 @@ namespace Ixvanix
 
 		private void gridPozycje_CellValidated(object sender, DataGridViewCellEventArgs e)
 		{
-			if ((object) gridPozycje.Rows[e.RowIndex].Cells[e.ColumnIndex].GetType() == (object) typeof(DataGridViewComboBoxCell) )
+			if (gridPozycje.Rows[e.RowIndex].Cells[e.ColumnIndex].GetType() == typeof(DataGridViewComboBoxCell))
 			{
 				// The value saved during validation is assigned again here.
 				gridPozycje.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = tmp_combocellvalue;
@@ -740,7 +740,7 @@ namespace Ixvanix
 			// 472 is the base layout width. For example, a panel 600 wide gives poszerzenie 128,
 			// txtwystawil width 220 and txtrazem at 507. The controls are moved only when the
 			// panel is wider than szer_panel.
-			if (panWystawil.Width > szer_panel) poszerzenie = panWystawil.Width - 472;
+			if (panWystawil.Width > szer_panel) poszerzenie = panWystawil.Width - szer_panel;
 			
 			txtwystawil.Width = 156 + poszerzenie/2;
 	
@@ -764,7 +764,7 @@ namespace Ixvanix
 			float skala = 1;
 			if (panDokument.Width > szer_panel) 
 			{
-				poszerzenie = panDokument.Width - 472;
+				poszerzenie = panDokument.Width - szer_panel;
 				// skala widens cmbdokument in proportion to the panel. For example, a panel twice
 				// szer_panel makes it 450 wide.
 				skala = (float)panDokument.Width / (float)szer_panel;
