@@ -38,7 +38,7 @@ namespace Ixvanix
             gridPozycje.Rows.Clear();
             if (ParBaza.NumerAuto && tblDok.Tag.ToString() == "nowy")
             {
-                txtnumer.Text = "" + FunBaza.DokNumerNowy("mag", ParDok.rej_id, txtdata.Value, ParDok.symbol);
+                txtnumer.Text = FunBaza.DokNumerNowy("mag", ParDok.rej_id, txtdata.Value, ParDok.symbol);
             }
             txtpodstawa.Clear();
             txtprzeznaczenie.Clear();
@@ -62,7 +62,7 @@ namespace Ixvanix
         {
             Cursor.Current = Cursors.WaitCursor;
             DokUstawEdycja(par_edycja);
-            String komenda_tekst = "SELECT * FROM mag_dokumenty WHERE dok_id = " + "" + (par_dokid);
+            String komenda_tekst = "SELECT * FROM mag_dokumenty WHERE dok_id = " + par_dokid;
             OleDbDataReader mag_dokumenty = null;
             try
             {
@@ -150,7 +150,7 @@ namespace Ixvanix
                 }
 
                 gridPozycje.Rows.Clear();
-                komenda_tekst = "SELECT * FROM mag_dokumenty_pozycje WHERE dok_id = " + "" + (par_dokid) + " ORDER BY lp";
+                komenda_tekst = "SELECT * FROM mag_dokumenty_pozycje WHERE dok_id = " + par_dokid + " ORDER BY lp";
                 mag_dokumenty = FunBaza.ExecuteReader(komenda_tekst);
                 if (mag_dokumenty != null)
                 {
@@ -252,7 +252,7 @@ namespace Ixvanix
             // The old index is kept after the rebuild, so the selection lands on whichever type
             // now sits in that position.
             cmbdokument.SelectedIndex = old_index;
-            txtnumer.Text = "" + FunBaza.DokNumerNowy("mag", ParDok.rej_id, txtdata.Value, ParDok.symbol);
+            txtnumer.Text = FunBaza.DokNumerNowy("mag", ParDok.rej_id, txtdata.Value, ParDok.symbol);
             txtnumer.ReadOnly = !ParBaza.NumerEdycja;
         } // end of private void DokUstawRejestr()
 
@@ -396,7 +396,7 @@ namespace Ixvanix
             // button.
             if (tblDok.Tag.ToString() == "nowy" & ParDok.symbol == "ZAM" && ParBaza.NumerAuto == true)
             {
-                DateTime data_zam = FunBaza.ExecuteSelectDate("SELECT max(data) FROM mag_dokumenty WHERE rej_id = " + "" + ParDok.rej_id, txtdata.Value);
+                DateTime data_zam = FunBaza.ExecuteSelectDate("SELECT max(data) FROM mag_dokumenty WHERE rej_id = " + ParDok.rej_id, txtdata.Value);
                 if (data_zam.Date > txtdata.Value.Date)
                 {
                     Cursor.Current = Cursors.Default;
@@ -493,14 +493,14 @@ namespace Ixvanix
                 komenda_tekst = "UPDATE mag_dokumenty " +
                     "SET symbol = '@symbol', nazwa = '@nazwa', numer = '@numer', data = '@data', przeznaczenie = '@przeznaczenie', podstawa = '@podstawa', ceny = '@ceny', razem = @razem, " +
                     "uwagi = '@uwagi', notatki = '@notatki', kon_nip = '@kon_nip', kon_nazwa = '@kon_nazwa', kon_adres = '@kon_adres', kon_kontakt = '@kon_kontakt', transport = '@transport', " +
-                    "wystawil = '@wystawil', zatwierdzil = '@zatwierdzil' WHERE dok_id = " + "" + ParDok.dok_id;
+                    "wystawil = '@wystawil', zatwierdzil = '@zatwierdzil' WHERE dok_id = " + ParDok.dok_id;
             }
 
             // Symbol and name are taken from the combo at save time, so a changed document type
             // overwrites the values that were loaded.
-            CmbItmStrVal itmrejestr = (CmbItmStrVal)cmbdokument.SelectedItem;
-            ParDok.symbol = itmrejestr.Value;
-            ParDok.nazwa = itmrejestr.Display;
+            CmbItmStrVal itmdokument = (CmbItmStrVal)cmbdokument.SelectedItem;
+            ParDok.symbol = itmdokument.Value;
+            ParDok.nazwa = itmdokument.Display;
             komenda_tekst = komenda_tekst.Replace("@rej_id", "" + ParDok.rej_id);
             komenda_tekst = komenda_tekst.Replace("@symbol", FunSys.SqlText(ParDok.symbol));
             komenda_tekst = komenda_tekst.Replace("@nazwa", FunSys.SqlText(ParDok.nazwa));
@@ -525,7 +525,7 @@ namespace Ixvanix
             komenda_tekst = komenda_tekst.Replace("@zatwierdzil", FunSys.SqlText(txtzatwierdzil.Text));
             // Passed with the insert so that the new dok_id can be read back as max(dok_id) within
             // the same transaction.
-            String glebokie = "SELECT max(dok_id) FROM mag_dokumenty ";
+            String komenda_max = "SELECT max(dok_id) FROM mag_dokumenty ";
 
             Cursor.Current = Cursors.WaitCursor;
             OleDbConnection polaczenie = null;
@@ -538,22 +538,22 @@ namespace Ixvanix
                 {
                     // The number is written again in a second UPDATE; an editable number, already
                     // in the INSERT, is first checked against the register's other documents.
-                    ParDok.dok_id = FunBaza.ExecuteInsertAutoIdLongInTrans(komenda_tekst, glebokie, polaczenie, transakcja);
+                    ParDok.dok_id = FunBaza.ExecuteInsertAutoIdLongInTrans(komenda_tekst, komenda_max, polaczenie, transakcja);
                     if (txtnumer.ReadOnly || ParBaza.NumerEdycja)
                     {
-                        komenda_tekst = "UPDATE mag_dokumenty SET numer = '@numer' WHERE dok_id = " + "" + ParDok.dok_id;
+                        komenda_tekst = "UPDATE mag_dokumenty SET numer = '@numer' WHERE dok_id = " + ParDok.dok_id;
                         // With automatic numbering and no manual editing, the final number is
                         // generated inside the transaction from the new dok_id, so it can differ
                         // from the preview shown earlier.
                         if (ParBaza.NumerAuto && !ParBaza.NumerEdycja)
                         {
-                            txtnumer.Text = "" + FunBaza.DokNumerNowyInTrans("mag", ParDok.rej_id, ParDok.dok_id, txtdata.Value, ParDok.symbol, polaczenie, transakcja);
+                            txtnumer.Text = FunBaza.DokNumerNowyInTrans("mag", ParDok.rej_id, ParDok.dok_id, txtdata.Value, ParDok.symbol, polaczenie, transakcja);
                         }
                         else
                         {
                             if (ParBaza.NumerEdycja)
                             {
-                                String edit_numer = FunBaza.ExecuteSelectStrInTrans("SELECT numer FROM mag_dokumenty WHERE rej_id = " + "" + ParDok.rej_id + " And numer = '" + FunSys.SqlText(txtnumer.Text) + "' And dok_id <> " + ParDok.dok_id,
+                                String edit_numer = FunBaza.ExecuteSelectStrInTrans("SELECT numer FROM mag_dokumenty WHERE rej_id = " + ParDok.rej_id + " And numer = '" + FunSys.SqlText(txtnumer.Text) + "' And dok_id <> " + ParDok.dok_id,
                                         "", polaczenie, transakcja);
                                 // A match means another document in this register already has this
                                 // number, so the whole insert is rolled back.
@@ -593,9 +593,9 @@ namespace Ixvanix
                         }
                         // This search covers the whole table, not one register, so a number used
                         // in any register blocks the change.
-                        String old_numbr = FunBaza.ExecuteSelectStrInTrans("SELECT numer FROM mag_dokumenty WHERE numer = '" + FunSys.SqlText(txtnumer.Text) + "' ", "",
+                        String old_numer = FunBaza.ExecuteSelectStrInTrans("SELECT numer FROM mag_dokumenty WHERE numer = '" + FunSys.SqlText(txtnumer.Text) + "' ", "",
                                 polaczenie, transakcja);
-                        if (old_numbr == txtnumer.Text)
+                        if (old_numer == txtnumer.Text)
                         {
                             transakcja.Rollback();
                             polaczenie.Close();
@@ -611,7 +611,7 @@ namespace Ixvanix
 
                 // Items are always replaced rather than updated: all old rows are deleted and the
                 // grid is inserted again.
-                komenda_tekst = "DELETE FROM mag_dokumenty_pozycje WHERE dok_id = " + "" + ParDok.dok_id;
+                komenda_tekst = "DELETE FROM mag_dokumenty_pozycje WHERE dok_id = " + ParDok.dok_id;
                 FunBaza.ExecuteNonQueryInTrans(komenda_tekst, polaczenie, transakcja);
                 // Line numbers are reassigned from 1 in grid order, skipping null-name rows, so
                 // any gaps left by deleted rows close up.
@@ -717,8 +717,8 @@ namespace Ixvanix
                           MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 return false;
             }
-            String dal_komenda = "SELECT * FROM mag_dokumenty WHERE dok_id = " + "" + par_dokid;
-            OleDbDataReader dok_rekord = FunBaza.ExecuteReader(dal_komenda);
+            String komenda_tekst = "SELECT * FROM mag_dokumenty WHERE dok_id = " + par_dokid;
+            OleDbDataReader dok_rekord = FunBaza.ExecuteReader(komenda_tekst);
             // A null reader or a missing row quietly cancels the delete.
             if (dok_rekord == null)
             {
@@ -756,10 +756,10 @@ namespace Ixvanix
             {
                 FunBaza.TransBegin(ref polaczenie, ref transakcja);
                 // Items are deleted before the header, inside the same transaction.
-                dal_komenda = "DELETE FROM mag_dokumenty_pozycje WHERE dok_id = " + "" + par_dokid;
-                FunBaza.ExecuteNonQueryInTrans(dal_komenda, polaczenie, transakcja);
-                dal_komenda = "DELETE FROM mag_dokumenty WHERE dok_id = " + "" + par_dokid;
-                FunBaza.ExecuteNonQueryInTrans(dal_komenda, polaczenie, transakcja);
+                komenda_tekst = "DELETE FROM mag_dokumenty_pozycje WHERE dok_id = " + par_dokid;
+                FunBaza.ExecuteNonQueryInTrans(komenda_tekst, polaczenie, transakcja);
+                komenda_tekst = "DELETE FROM mag_dokumenty WHERE dok_id = " + par_dokid;
+                FunBaza.ExecuteNonQueryInTrans(komenda_tekst, polaczenie, transakcja);
                 transakcja.Commit();
                 polaczenie.Close();
                 polaczenie.Dispose();
@@ -777,7 +777,7 @@ namespace Ixvanix
                 }
                 polaczenie.Close();
                 polaczenie.Dispose();
-                FunSys.ErrorHandler(ex, "Błąd usuwania dokumentu.", dal_komenda);
+                FunSys.ErrorHandler(ex, "Błąd usuwania dokumentu.", komenda_tekst);
             }
             return false;
         }
