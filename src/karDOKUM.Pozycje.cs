@@ -414,7 +414,6 @@ namespace Ixvanix
             DataGridView grid = gridPozycje;
             try
             {
-                int totalRows = grid.Rows.Count;
                 int rowIndex = grid.SelectedCells[0].OwningRow.Index;
                 // The first row cannot move up; any failure, such as no selected cell, is ignored
                 // and the grid is left as is.
@@ -596,8 +595,7 @@ namespace Ixvanix
                 gridPozycje.CurrentCell = gridPozycje.Rows[rowIndexToMouseDown].Cells["colPozLp"];
             }
             else { gridPozycje.CurrentCell = gridPozycje.Rows[gridPozycje.Rows.Count - 1].Cells["colPozLp"]; }
-            int myrow = WierszWstaw();
-            WierszWpiszProdukt(myrow);
+            WierszWpiszProdukt(WierszWstaw());
         }
 
         private void mnuPozWstaw_Click(object sender, EventArgs e)
