@@ -147,10 +147,9 @@ namespace Ixvanix
             // value gives false.
             Kopia = FunBaza.ParametrOdczyt("BazaKopia", "0") == "1" ? true : false;
             KopiaFolder = FunBaza.ParametrOdczyt("BazaKopiaFolder", "");
-            var Szu = FunBaza.ParametrOdczyt("BazaKopiaLiczba", "1");
             // Convert.ToInt32 throws FormatException on non-numeric text, so one bad stored value
             // stops the remaining settings from loading. A null value converts to 0.
-            KopiaLiczba = Convert.ToInt32(Szu);
+            KopiaLiczba = Convert.ToInt32(FunBaza.ParametrOdczyt("BazaKopiaLiczba", "1"));
             KopiaOstatnia = FunBaza.ParametrOdczyt("BazaKopiaOstatnia", "");
 
             NumerAuto = FunBaza.ParametrOdczyt("NumerAuto", "1") == "1" ? true : false;
@@ -180,37 +179,37 @@ namespace Ixvanix
             // symbol followed by a suffix, e.g. "PZStartNazwa". Assigning through the indexer
             // replaces an existing key, so calling this method again does not throw on duplicate
             // keys.
-            foreach (string Przegladany in ParProg.DokMag)
+            foreach (string symbol in ParProg.DokMag)
             {
                 // The default is the full name from DokumentNazwa. A symbol that method does not
                 // know gets "???".
-                StartNazwa[Przegladany] = FunBaza.ParametrOdczyt(Przegladany + "StartNazwa", DokumentNazwa(Przegladany));
+                StartNazwa[symbol] = FunBaza.ParametrOdczyt(symbol + "StartNazwa", DokumentNazwa(symbol));
             }
-            foreach (string Przegladany in ParProg.DokMag)
+            foreach (string symbol in ParProg.DokMag)
             {
-                StartUkryj[Przegladany] = FunBaza.ParametrOdczyt(Przegladany + "StartUkryj", "");
+                StartUkryj[symbol] = FunBaza.ParametrOdczyt(symbol + "StartUkryj", "");
             }
-            foreach (string Przegladany in ParProg.DokMag)
+            foreach (string symbol in ParProg.DokMag)
             {
-                StartPrzeznaczenie[Przegladany] = FunBaza.ParametrOdczyt(Przegladany + "StartPrzeznaczenie", "");
+                StartPrzeznaczenie[symbol] = FunBaza.ParametrOdczyt(symbol + "StartPrzeznaczenie", "");
             }
-            foreach (string Przegladany in ParProg.DokMag)
+            foreach (string symbol in ParProg.DokMag)
             {
-                StartTransport[Przegladany] = FunBaza.ParametrOdczyt(Przegladany + "StartTransport", "");
+                StartTransport[symbol] = FunBaza.ParametrOdczyt(symbol + "StartTransport", "");
             }
-            foreach (string Przegladany in ParProg.DokMag)
+            foreach (string symbol in ParProg.DokMag)
             {
                 // The setting name used here is spelled "StartZatwiedzil". Settings stored under
                 // any other spelling are not read into this dictionary.
-                StartZatwierdzil[Przegladany] = FunBaza.ParametrOdczyt(Przegladany + "StartZatwiedzil", "");
+                StartZatwierdzil[symbol] = FunBaza.ParametrOdczyt(symbol + "StartZatwiedzil", "");
             }
-            foreach (string Przegladany in ParProg.DokMag)
+            foreach (string symbol in ParProg.DokMag)
             {
-                StartCeny[Przegladany] = FunBaza.ParametrOdczyt(Przegladany + "StartCeny", "Brak");
+                StartCeny[symbol] = FunBaza.ParametrOdczyt(symbol + "StartCeny", "Brak");
             }
-            foreach (string Przegladany in ParProg.DokMag)
+            foreach (string symbol in ParProg.DokMag)
             {
-                StartStopka[Przegladany] = FunBaza.ParametrOdczyt(Przegladany + "StartStopka", "");
+                StartStopka[symbol] = FunBaza.ParametrOdczyt(symbol + "StartStopka", "");
             }
 
             //- Widok --------------------------------
@@ -301,13 +300,13 @@ namespace Ixvanix
             RaportStopkaOfe = FunBaza.ParametrOdczyt("RaportStopkaOfe", "<zmień tekst> - menu Narzędzia, polecenie Parametry dokumentów, karta Stopka");
             RaportStopkaZap = FunBaza.ParametrOdczyt("RaportStopkaZap", "<zmień tekst> - menu Narzędzia, polecenie Parametry dokumentów, karta Stopka");
             RaportStopkaPro2 = FunBaza.ParametrOdczyt("RaportStopkaPro2", "<zmień tekst> - menu Narzędzia, polecenie Parametry dokumentów, karta Stopka");
-            var Szu = FunBaza.ParametrOdczyt("RaportLogoFormat", "1");
+            var wartosc = FunBaza.ParametrOdczyt("RaportLogoFormat", "1");
             // Convert.ToSingle parses using the current culture. Under a culture with a decimal
             // comma, "1.5" is not read as one and a half, so the stored format has to match the
             // machine's culture.
-            RaportLogoFormat = Convert.ToSingle(Szu);
-            Szu = FunBaza.ParametrOdczyt("RaportStopkaProgram", "1");
-            if (Szu == "1")
+            RaportLogoFormat = Convert.ToSingle(wartosc);
+            wartosc = FunBaza.ParametrOdczyt("RaportStopkaProgram", "1");
+            if (wartosc == "1")
             {
                 RaportStopkaProgram = true;
             }
@@ -315,8 +314,8 @@ namespace Ixvanix
             {
                 RaportStopkaProgram = false;
             }
-            Szu = FunBaza.ParametrOdczyt("RaportStopkaWersja", "1");
-            if (Szu == "1")
+            wartosc = FunBaza.ParametrOdczyt("RaportStopkaWersja", "1");
+            if (wartosc == "1")
             {
                 RaportStopkaWersja = true;
             }
@@ -324,8 +323,8 @@ namespace Ixvanix
             {
                 RaportStopkaWersja = false;
             }
-            Szu = FunBaza.ParametrOdczyt("RaportStopkaStrona", "1");
-            if (Szu == "1")
+            wartosc = FunBaza.ParametrOdczyt("RaportStopkaStrona", "1");
+            if (wartosc == "1")
             {
                 RaportStopkaStrona = true;
             }
@@ -335,8 +334,8 @@ namespace Ixvanix
             }
             // Unlike the other footer flags, this one defaults to "0". When the setting is absent,
             // the field is set to false even though its initializer is true.
-            Szu = FunBaza.ParametrOdczyt("RaportStopkaData", "0");
-            if (Szu == "1")
+            wartosc = FunBaza.ParametrOdczyt("RaportStopkaData", "0");
+            if (wartosc == "1")
             {
                 RaportStopkaData = true;
             }
@@ -347,12 +346,12 @@ namespace Ixvanix
 
             // With no stored image, the logo is reset to null so that a logo from an earlier read
             // does not carry over.
-            var Plik = FunBaza.ParametrImageOdczyt("RaportLogo");
-            if (Plik != null)
+            var strumien = FunBaza.ParametrImageOdczyt("RaportLogo");
+            if (strumien != null)
             {
                 // GDI+ requires the stream to stay open for as long as the Image is used. The
                 // stream returned here is neither disposed nor closed.
-                RaportLogo = Image.FromStream(Plik);
+                RaportLogo = Image.FromStream(strumien);
             }
             else
             {
