@@ -169,7 +169,6 @@ namespace Ixvanix
             // BY a" with "SUM(b) AS b" gives "SELECT SUM(b) AS b FROM t WHERE x=1". Blank
             // pola_suma returns "".
             if (pola_suma.Trim().Length == 0) { return ""; }
-            string p = "";
             int s = komenda_select.IndexOf("FROM ");
             string froma = "";
             if (s > 0)
@@ -181,8 +180,7 @@ namespace Ixvanix
                     froma = froma.Substring(0, s).Trim();
                 }
             }
-            p = "SELECT " + pola_suma + " " + froma;
-            return p;
+            return "SELECT " + pola_suma + " " + froma;
         }
 
         private static void gridS_Execute(DataGridView gridS, DataGridView gridK, string kolumny, string komenda)
@@ -259,12 +257,12 @@ namespace Ixvanix
             if (nowkol & nowwer)
             {
                 gridS.ScrollBars = ScrollBars.Both;
-                gridS.Height = gridS.Rows[0].Height + SystemInformation.HorizontalScrollBarHeight; // SystemInformation is within System.Windows.Forms
+                gridS.Height = gridS.Rows[0].Height + SystemInformation.HorizontalScrollBarHeight;
             }
             else if (nowkol)
             {
                 gridS.ScrollBars = ScrollBars.Horizontal;
-                gridS.Height = gridS.Rows[0].Height + SystemInformation.HorizontalScrollBarHeight; // SystemInformation is within System.Windows.Forms
+                gridS.Height = gridS.Rows[0].Height + SystemInformation.HorizontalScrollBarHeight;
             }
             else if (nowwer)
             {

@@ -272,9 +272,8 @@ namespace Ixvanix
             if (ParProg.OknoStartX > 0 | ParProg.OknoStartY > 0)
             { cbOknoPolozenie.Checked = true; }
 
-            string o = FunReg.ProgKeyRead("Aktualizacja auto", "");
             // The flag is stored as "1" or "0" (Convert.ToInt16 of the checkbox).
-            if (o == "1") { cbAuto.Checked = true; } else { cmbDni.Enabled = false; }
+            if (FunReg.ProgKeyRead("Aktualizacja auto", "") == "1") { cbAuto.Checked = true; } else { cmbDni.Enabled = false; }
 
             cmbDni.Text = FunReg.ProgKeyRead("Aktualizacja co dni", "");
             txtDataAkt.Text = ParProg.AktualizacjaData.ToShortDateString() + " " + ParProg.AktualizacjaData.ToShortTimeString();
@@ -290,8 +289,7 @@ namespace Ixvanix
             {
                 // Owner must be a karDOKUM. Refreshing it applies settings such as the status line
                 // at once.
-                karDOKUM T = (karDOKUM)Owner; 
-                T.KartotekaOdswiezWidok();
+                ((karDOKUM)Owner).KartotekaOdswiezWidok();
                 Close();
             }
         }
@@ -300,8 +298,7 @@ namespace Ixvanix
         {
             if (Zapisz())
             {
-                karDOKUM T = (karDOKUM)Owner;
-                T.KartotekaOdswiezWidok();
+                ((karDOKUM)Owner).KartotekaOdswiezWidok();
             }
         }
 

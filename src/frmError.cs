@@ -84,7 +84,7 @@ namespace Ixvanix
                 if (ex_blad.StackTrace != null)
                 {
                     // Separator keeps caller details apart from the stack trace.
-                    txtszczeg.Text = txtszczeg.Text + "\r\n-----\r\n" + ex_blad.StackTrace.ToString();
+                    txtszczeg.Text = txtszczeg.Text + "\r\n-----\r\n" + ex_blad.StackTrace;
                 }
             }
             catch { };

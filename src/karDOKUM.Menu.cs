@@ -314,7 +314,7 @@ namespace Ixvanix
             }
             else
             {
-                MessageBox.Show(this, "Brak pliku lub dostępu do pliku pomocy: " + @plikhelp + ". Sprawdź czy ten plik istnieje i czy masz wymagane prawa dostępu do pliku.", "Błąd dostępu do pliku pomocy", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, "Brak pliku lub dostępu do pliku pomocy: " + plikhelp + ". Sprawdź czy ten plik istnieje i czy masz wymagane prawa dostępu do pliku.", "Błąd dostępu do pliku pomocy", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -328,7 +328,7 @@ namespace Ixvanix
             }
             else
             {
-                MessageBox.Show(this, "Brak pliku lub dostępu do pliku podręcznika: " + @plikpdf + ". Sprawdź czy ten plik istnieje i czy masz wymagane prawa dostępu do pliku.", "Błąd dostępu do pliku podręcznika", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, "Brak pliku lub dostępu do pliku podręcznika: " + plikpdf + ". Sprawdź czy ten plik istnieje i czy masz wymagane prawa dostępu do pliku.", "Błąd dostępu do pliku podręcznika", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
