@@ -616,12 +616,12 @@ namespace Ixvanix
             strona_szer = e.PageSettings.PaperSize.Width;
 
             //Przesunięcie lewego górnego rogu okna z wartości domyślnych
-            okno_adres_przes_gora = (Int32)(0.5 * (float)(strona_wys));
-            okno_adres_przes_lewo = (Int32)(0.5 * (float)(strona_szer));
+            okno_adres_przes_gora = (Int32)(0.5 * strona_wys);
+            okno_adres_przes_lewo = (Int32)(0.5 * strona_szer);
 
             //Wymiary okna
-            okno_adres_wys = (Int32)(0.4 * (float)(strona_wys));
-            okno_adres_szer = (Int32)(0.4 * (float)(strona_szer));
+            okno_adres_wys = (Int32)(0.4 * strona_wys);
+            okno_adres_szer = (Int32)(0.4 * strona_szer);
 
             // The automatic font size scales with the window height. For example, a window 440
             // units high gives 440 / 22 = 20.
@@ -648,12 +648,12 @@ namespace Ixvanix
             if (par_drukuj == "Tak")
             {
                 //Przesunięcie lewego górnego rogu okna z wartości domyślnych
-                okno_adres_przes_gora = (Int32)(0.1 * (float)(strona_szer));
-                okno_adres_przes_lewo = (Int32)(0.1 * (float)(strona_szer));
+                okno_adres_przes_gora = (Int32)(0.1 * strona_szer);
+                okno_adres_przes_lewo = (Int32)(0.1 * strona_szer);
 
                 //Wymiary okna
-                okno_adres_wys = (Int32)(0.3 * (float)(strona_wys));
-                okno_adres_szer = (Int32)(0.2 * (float)(strona_szer));
+                okno_adres_wys = (Int32)(0.3 * strona_wys);
+                okno_adres_szer = (Int32)(0.2 * strona_szer);
 
                 font_size = (Int32)(okno_adres_wys / 28f);
 
@@ -683,12 +683,12 @@ namespace Ixvanix
             if (par_drukuj == "Tak")
             {
                 //Przesunięcie lewego górnego rogu okna z wartości domyślnych
-                okno_adres_przes_gora = (Int32)(0.6 * (float)(strona_wys));
-                okno_adres_przes_lewo = (Int32)(0.1 * (float)(strona_szer));
+                okno_adres_przes_gora = (Int32)(0.6 * strona_wys);
+                okno_adres_przes_lewo = (Int32)(0.1 * strona_szer);
 
                 //Wymiary okna
-                okno_adres_wys = (Int32)(0.35 * (float)(strona_wys));
-                okno_adres_szer = (Int32)(0.2 * (float)(strona_szer));
+                okno_adres_wys = (Int32)(0.35 * strona_wys);
+                okno_adres_szer = (Int32)(0.2 * strona_szer);
 
                 font_size = (Int32)(okno_adres_wys / 30f);
 
