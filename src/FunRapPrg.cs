@@ -1524,8 +1524,7 @@ namespace Ixvanix
                 // correctly reaches back to December of the prior year.
                 DateTime dt2 = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
                 DateTime dt3 = dt2.AddMonths(-1);
-                DateTime dt5 = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
-                DateTime dt6 = dt5.AddDays(-1.0);
+                DateTime dt6 = dt2.AddDays(-1.0);
                 where_data = " And rej_data >= '" + dt3.ToString("s") + "' And rej_data <= '" + dt6.ToString("s") + "'";
                 sqlkom = "SELECT count(*) FROM zak_dokumenty WHERE " + where_rej + where_data;
                 w = FunBaza.ExecuteSelectStr(sqlkom, "");
@@ -1543,8 +1542,7 @@ namespace Ixvanix
                 // January of the current year.
                 DateTime dt2 = new DateTime(DateTime.Today.Year, 1, 1);
                 DateTime dt3 = dt2.AddYears(-1);
-                DateTime dt5 = new DateTime(DateTime.Today.Year, 1, 1);
-                DateTime dt6 = dt5.AddDays(-1.0);
+                DateTime dt6 = dt2.AddDays(-1.0);
                 where_data = " And rej_data >= '" + dt3.ToString("s") + "' And rej_data <= '" + dt6.ToString("s") + "'";
                 sqlkom = "SELECT count(*) FROM zak_dokumenty WHERE " + where_rej + where_data;
                 w = FunBaza.ExecuteSelectStr(sqlkom, "");
